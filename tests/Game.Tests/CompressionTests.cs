@@ -1,0 +1,48 @@
+using System.IO;
+using System.Text;
+using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
+using socket_Test.Gzip;
+using Xunit;
+
+// J22: the compression helpers give back what they were given.
+public class CompressionTests
+{
+    const string Text = "{\"intLevel\":1,\"name\":\"希望号\"}&second part";
+
+    [Fact]
+    public void StringsRoundTripThroughGzipAndBase64()
+    {
+        Assert.Equal(Text, ZipAndUnzipFile.jieya(ZipAndUnzipFile.yasuo(Text)));
+        Assert.Equal(Text, ZipAndUnzipFile.DecompressString(ZipAndUnzipFile.CompressString(Text)));
+        // The two gzip framings read each other's output.
+        Assert.Equal(Text, ZipAndUnzipFile.DecompressString(ZipAndUnzipFile.yasuo(Text)));
+        Assert.Equal(Text, ZipAndUnzipFile.jieya(ZipAndUnzipFile.CompressString(Text)));
+        Assert.Equal(Text, ZipAndUnzipFile.DecompressStringToString(ZipAndUnzipFile.CompressStringToString(Text)));
+        Assert.Equal(string.Empty, ZipAndUnzipFile.CompressStringToString(string.Empty));
+        // bzip2 travels as Base64 one way and raw bytes the other.
+        Assert.Equal(Text, ZipAndUnzipFile.DeCompress(System.Convert.FromBase64String(ZipAndUnzipFile.Compress(Text))));
+    }
+
+    [Fact]
+    public void ZlibDataIsReadByJDecompress()
+    {
+        MemoryStream zlib = new MemoryStream();
+        using (DeflaterOutputStream deflater = new DeflaterOutputStream(zlib) { IsStreamOwner = false })
+        {
+            byte[] bytes = Encoding.UTF8.GetBytes(Text);
+            deflater.Write(bytes, 0, bytes.Length);
+        }
+        Assert.Equal(Text, ZipAndUnzipFile.J_Decompress(System.Convert.ToBase64String(zlib.ToArray())));
+    }
+
+    [Fact]
+    public void FilesRoundTripThroughGzip()
+    {
+        string dir = Directory.CreateTempSubdirectory("gzip").FullName;
+        string source = Path.Combine(dir, "source.txt");
+        File.WriteAllText(source, Text);
+        Assert.True(ZipAndUnzipFile.GZipFile(source, Path.Combine(dir, "source.gz")));
+        Assert.True(ZipAndUnzipFile.UnGzipFile(Path.Combine(dir, "source.gz"), Path.Combine(dir, "back.txt")));
+        Assert.Equal(Text, File.ReadAllText(Path.Combine(dir, "back.txt")));
+    }
+}
