@@ -375,12 +375,12 @@ public class Game : MonoBehaviour {
 		
 		if (!Directory.Exists(Application.persistentDataPath.ToString()+"/ICON")){		//在Sd卡下创建文件，用于存储游戏中的图片
 			Directory.CreateDirectory(Application.persistentDataPath.ToString()+"/ICON/");
-			BestHTTP.HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/icon.png"), OnDownIconArrived);
+			BestHTTP.HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Down_ICON), OnDownIconArrived);
 			request.Send();
 		}
 		
 		Globe.Game_Machine_ID = SystemInfo.deviceUniqueIdentifier.ToString();
-		BestHTTP.HTTPRequest request1 = new BestHTTP.HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/readConfigData"), BestHTTP.HTTPMethods.Post, OnLoadUpgradeDataArrived);
+		BestHTTP.HTTPRequest request1 = new BestHTTP.HTTPRequest(new Uri(Globe.Game_Server_Load_Upgrade_Data_Path), BestHTTP.HTTPMethods.Post, OnLoadUpgradeDataArrived);
 		request1.Send();
 		
 		UpdateLoadRankData();			//连接数据库加载排行榜信息请求
@@ -585,7 +585,7 @@ public class Game : MonoBehaviour {
 		}
 		
 		
-		BestHTTP.HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/loadDataAll"), BestHTTP.HTTPMethods.Post, OnLoadArrived);
+		BestHTTP.HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Load_All_Data_Path), BestHTTP.HTTPMethods.Post, OnLoadArrived);
 		request.AddField("MachineID",Globe.Game_Machine_ID);		// set a field value to this request
 		request.Send();												//do the request
 		
@@ -712,7 +712,7 @@ public class Game : MonoBehaviour {
 		LoadCanNotDoAny(true);
 		
 		//让服务器发送排行榜信息
-		BestHTTP.HTTPRequest request1 = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/loadDataScore"), BestHTTP.HTTPMethods.Post, OnLoadRankDataArrived);
+		BestHTTP.HTTPRequest request1 = new HTTPRequest(new Uri(Globe.Game_Server_Load_Score_Data_Path), BestHTTP.HTTPMethods.Post, OnLoadRankDataArrived);
 		request1.AddField("MachineID",Globe.Game_Machine_ID);		// set a field value to this request
 		request1.Send();												//do the request
 	}
@@ -720,7 +720,7 @@ public class Game : MonoBehaviour {
 	public void UpdateActionPointsData(){
 		
 		//让服务器发送省体力的时间信息
-		BestHTTP.HTTPRequest request2 = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/loadDataAction"), BestHTTP.HTTPMethods.Post, OnLoadActionPointsDataArrived);
+		BestHTTP.HTTPRequest request2 = new HTTPRequest(new Uri(Globe.Game_Server_Load_Action_Data_Path), BestHTTP.HTTPMethods.Post, OnLoadActionPointsDataArrived);
 		request2.AddField("MachineID",Globe.Game_Machine_ID);		// set a field value to this request
 		request2.Send();
 	}
@@ -905,7 +905,7 @@ public class Game : MonoBehaviour {
 		string Str = (Globe.Game_Action_Points - Globe.Game_Crypt).ToString() + "*" + TimeStr;		//键值					
 		
 		
-		BestHTTP.HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), BestHTTP.HTTPMethods.Post, OnChangeActionPointsArrived);
+		BestHTTP.HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), BestHTTP.HTTPMethods.Post, OnChangeActionPointsArrived);
 		request.AddField("MachineID",Globe.Game_Machine_ID);		// set a field value to this request
 		request.AddField("ChangeKey",KeyValue);		
 		request.AddField("ChangeValue",Str);

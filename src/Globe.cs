@@ -7,14 +7,15 @@ using UnityEngine;
 public class Globe
 {
     #region 服务器交互网址
-    public const String Game_Server_Load_Data_Path = "http://203.0.113.10/mstk/index.php/Admin/index/loadData";
-    public const String Game_Server_Change_Data_Path = "http://203.0.113.10/mstk/index.php/Admin/index/changeData";
-    public const String Game_Server_Load_Upgrade_Data_Path = "http://203.0.113.10/mstk/index.php/Admin/index/readConfigData";
-    public const String Game_Server_Load_Action_Data_Path = "http://203.0.113.10/mstk/index.php/Admin/index/loadDataAction";
-    public const String Game_Server_Load_Score_Data_Path = "http://203.0.113.10/mstk/index.php/Admin/index/loadDataScore";
-    public const String Game_Server_Load_All_Data_Path = "http://203.0.113.10/mstk/index.php/Admin/index/loadDataAll";
-    public const String Game_Server_Check_ExchangeCode_Path = "http://203.0.113.10/mstk/index.php/Admin/index/checkExchangeCode";
-    public const String Game_Server_Down_ICON = "http://203.0.113.10/mstk/icon.png";
+    public static readonly String Game_Server_Root = Environment.GetEnvironmentVariable("GAME_SERVER") ?? "http://203.0.113.10";
+    public static readonly String Game_Server_Load_Data_Path = Game_Server_Root + "/mstk/index.php/Admin/index/loadData";
+    public static readonly String Game_Server_Change_Data_Path = Game_Server_Root + "/mstk/index.php/Admin/index/changeData";
+    public static readonly String Game_Server_Load_Upgrade_Data_Path = Game_Server_Root + "/mstk/index.php/Admin/index/readConfigData";
+    public static readonly String Game_Server_Load_Action_Data_Path = Game_Server_Root + "/mstk/index.php/Admin/index/loadDataAction";
+    public static readonly String Game_Server_Load_Score_Data_Path = Game_Server_Root + "/mstk/index.php/Admin/index/loadDataScore";
+    public static readonly String Game_Server_Load_All_Data_Path = Game_Server_Root + "/mstk/index.php/Admin/index/loadDataAll";
+    public static readonly String Game_Server_Check_ExchangeCode_Path = Game_Server_Root + "/mstk/index.php/Admin/index/checkExchangeCode";
+    public static readonly String Game_Server_Down_ICON = Game_Server_Root + "/mstk/icon.png";
     public const String Game_Data_Eye_APP_ID = "YOUR_DATAEYE_APP_ID";
     public const String Game_Data_Eye_Channel_ID = "DANGLE";
     public const String Game_Share_Url_Path = "http://share.example/mishitaikong/";

@@ -181,7 +181,7 @@ public class NGUIEvent : MonoBehaviour {
                 string key = "actionpoints*diamondamount";
                 string value = (Globe.Game_Action_Points + 2 - Globe.Game_Crypt) + "*" + (Globe.Game_Diamond_Count - Globe.Game_Crypt - 20);
 
-                HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnBuyActionPointsArrived);
+                HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnBuyActionPointsArrived);
                 request.AddField("MachineID", Globe.Game_Machine_ID);
                 request.AddField("ChangeKey", key);
                 request.AddField("ChangeValue", value);
@@ -293,7 +293,7 @@ public class NGUIEvent : MonoBehaviour {
                 string key = "ship" + (Globe.list_currentIndex + 1) + "unlock*diamondamount";
                 string value = "1*" + (Globe.Game_Diamond_Count - Globe.Game_Crypt);
 
-                HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnUnlockRequestArrived);
+                HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnUnlockRequestArrived);
                 request.AddField("MachineID", Globe.Game_Machine_ID);
                 request.AddField("ChangeKey", key);
                 request.AddField("ChangeValue", value);
@@ -329,7 +329,7 @@ public class NGUIEvent : MonoBehaviour {
                 string key = "ship" + (Globe.list_currentIndex + 1) + "unlock*energyamount";
                 string value = "1*" + (Globe.Game_Energy_Count - Globe.Game_Crypt);
 
-                HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnUnlockRequestArrived);
+                HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnUnlockRequestArrived);
                 request.AddField("MachineID", Globe.Game_Machine_ID);
                 request.AddField("ChangeKey", key);
                 request.AddField("ChangeValue", value);
@@ -603,7 +603,7 @@ public class NGUIEvent : MonoBehaviour {
                 Globe.Game_Diamond_Count_Show += m_BuyDiamondCount;
                 Globe.Game_Diamond_Count += m_BuyDiamondCount;
 
-                HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnRequestBuyDiamondArrived);
+                HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnRequestBuyDiamondArrived);
                 request.AddField("MachineID", Globe.Game_Machine_ID);
                 request.AddField("ChangeKey", "diamondamount");
                 request.AddField("ChangeValue", (Globe.Game_Diamond_Count - Globe.Game_Crypt).ToString());
@@ -810,7 +810,7 @@ public class NGUIEvent : MonoBehaviour {
 
         m_Game.LoadCanNotDoAny(true);
 
-        HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/checkExchangeCode"), HTTPMethods.Post, OnCheckExchangeCodeArrived);
+        HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Check_ExchangeCode_Path), HTTPMethods.Post, OnCheckExchangeCodeArrived);
         request.AddField("MachineID", Globe.Game_Machine_ID);
         request.AddField("ExchangeCode", str);
         request.Send();
@@ -1069,7 +1069,7 @@ public class NGUIEvent : MonoBehaviour {
         string urlKey = "energyamount*diamondamount*ship" + shipCount + "armor*ship" + shipCount + "speed*ship" + shipCount + "skill1*ship" + shipCount + "skill2";
         string urlValue = (Globe.Game_Energy_Count - Globe.Game_Crypt) + "*" + (Globe.Game_Diamond_Count - Globe.Game_Crypt) + "*" + data.m_ArmorLevel + "*" + data.m_SpeedLevel + "*" + data.m_ISkillLevel + "*" + data.m_PSkillLevel;
 
-        HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnRequestUGArrived);
+        HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnRequestUGArrived);
         request.AddField("MachineID", Globe.Game_Machine_ID);
         request.AddField("ChangeKey", urlKey);
         request.AddField("ChangeValue", urlValue);
@@ -1301,7 +1301,7 @@ public class NGUIEvent : MonoBehaviour {
      
         m_Game.LoadCanNotDoAny(true);
         
-        HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnChangeEnergyAmountArrived);
+        HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnChangeEnergyAmountArrived);
         request.AddField("MachineID", Globe.Game_Machine_ID);
         request.AddField("ChangeKey", "energyamount");
         request.AddField("ChangeValue", (Globe.Game_Energy_Count - Globe.Game_Crypt).ToString());
@@ -1463,7 +1463,7 @@ public class NGUIEvent : MonoBehaviour {
                 string key = "diamondamount";
                 string value = (Globe.Game_Diamond_Count - Globe.Game_Crypt).ToString();
 
-                HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnRequestArrived);
+                HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnRequestArrived);
                 request.AddField("MachineID", Globe.Game_Machine_ID);
                 request.AddField("ChangeKey", key);
                 request.AddField("ChangeValue", value);
@@ -1558,7 +1558,7 @@ public class NGUIEvent : MonoBehaviour {
                 string key = "highscore*username*usertype";
                 string value = (Globe.Game_Score - Globe.Game_Crypt) + "*" + name + "*" + (Globe.list_currentIndex + 1);
 
-                HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnSubmitScoreArrived);
+                HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnSubmitScoreArrived);
                 request.AddField("MachineID", Globe.Game_Machine_ID);
                 request.AddField("ChangeKey", key);
                 request.AddField("ChangeValue", value);
@@ -1805,7 +1805,7 @@ public class NGUIEvent : MonoBehaviour {
             string key = "sharecounts";
             string value = string.Empty;
 
-            HTTPRequest request = new HTTPRequest(new Uri("http://203.0.113.10/mstk/index.php/Admin/index/changeData"), HTTPMethods.Post, OnSubmitShareArrived);
+            HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Change_Data_Path), HTTPMethods.Post, OnSubmitShareArrived);
             request.AddField("MachineID", Globe.Game_Machine_ID);
             request.AddField("ChangeKey", key);
             request.AddField("ChangeValue", value);
