@@ -142,13 +142,30 @@ public static class Program
         {
             if (go == null || !go.activeInHierarchy) continue;
             UILabel label = go.GetComponent<UILabel>();
-            if (label != null) output.WriteLine("label " + go.name + ": " + label.text.Replace("\r", "").Replace("\n", "\\n"));
+            if (label != null) output.WriteLine("label " + go.name + ": " + label.text.Replace("\r", "").Replace("\n", "\\n") + Tint(label.color));
             UISlider slider = go.GetComponent<UISlider>();
             if (slider != null) output.WriteLine("slider " + go.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
             UIButton button = go.GetComponent<UIButton>();
             if (button != null) output.WriteLine("button " + go.name + ": " + (button.isEnabled ? "on" : "off"));
             if (go.GetComponent<UIPanel>() != null) output.WriteLine("panel " + go.name);
+            // The ship and the camera, which have no widget: where they are and their roll (a bank, a shake).
+            if (go.GetComponent<PlaneControl>() != null || go.GetComponent<CameraControl>() != null)
+                output.WriteLine("place " + go.name + ": " + go.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture) + " " + go.transform.position.y.ToString("0.00", CultureInfo.InvariantCulture) + " roll " + go.transform.rotation.z.ToString("0.0000", CultureInfo.InvariantCulture));
         }
+        // What flies in a flight, which has no widget either: asteroids by kind, energy, explosions (and those well ahead of the ship).
+        if (Host.LoadedLevelName == "PlayScene")
+        {
+            GameObject[] explosions = Host.SceneObjects.Where(o => o != null && o.activeInHierarchy && o.name == "Explosion(Clone)").ToArray();
+            output.WriteLine("flying: A " + GameObject.FindGameObjectsWithTag(GameTag.AsteroidA).Length + ", B " + GameObject.FindGameObjectsWithTag(GameTag.AsteroidB).Length + ", C " + GameObject.FindGameObjectsWithTag(GameTag.AsteroidC).Length + ", energy " + GameObject.FindGameObjectsWithTag(GameTag.Energy).Length
+                + ", explosions " + explosions.Length + " (" + explosions.Count(o => o.transform.position.z > 2) + " ahead)");
+        }
+    }
+
+    // A label's colour as the player sees it, when it is not the plain white: " (#RRGGBB)".
+    static string Tint(Color c)
+    {
+        if (c.r == 1 && c.g == 1 && c.b == 1) return string.Empty;
+        return " (#" + ((int)Math.Round(c.r * 255)).ToString("X2") + ((int)Math.Round(c.g * 255)).ToString("X2") + ((int)Math.Round(c.b * 255)).ToString("X2") + ")";
     }
 
     static T Find<T>(string name, TextWriter output) where T : Component

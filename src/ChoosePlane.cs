@@ -345,6 +345,7 @@ public class ChoosePlane : MonoBehaviour {
             if (Globe.Game_Action_Points < Globe.Game_Crypt + 10)
             {
                 m_ActionPointsCDTime = 600;
+                Globe.Game_Action_Points_Server_Time = System.DateTime.Now;
                 Globe.Game_Action_Points++;
                 Globe.Game_Action_Points_Show++;//修改行动力显示bug
             }

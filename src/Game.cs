@@ -673,7 +673,10 @@ public class Game : MonoBehaviour {
 			if(Globe.Game_Action_Points+time/600 <=10 + Globe.Game_Crypt){				//如果时间结余大于10分钟则增加体力
 				Globe.Game_Action_Points += time/600;
 				Globe.Game_Action_Points_Show += time/600;
+				Globe.Game_Action_Points_Server_Time = Globe.Game_Action_Points_Server_Time.AddSeconds(time/600*600);
 			}else{
+				Globe.Game_Action_Points_Show = 10;
+				Globe.Game_Action_Points = 10 + Globe.Game_Crypt;
 			}
 		}		
 		

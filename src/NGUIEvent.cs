@@ -125,7 +125,7 @@ public class NGUIEvent : MonoBehaviour {
         Globe.Game_Action_Points--;
         Globe.Game_Action_Points_Show--;
 
-        if (Globe.Game_Action_Points >= Globe.Game_Crypt + 10)
+        if (Globe.Game_Action_Points >= Globe.Game_Crypt + 9)
         {
             Globe.Game_Action_Points_Server_Time = DateTime.Now;
         }
@@ -324,6 +324,7 @@ public class NGUIEvent : MonoBehaviour {
                 Globe.Game_Energy_Count_Show -= energyCount;
 
                 m_ChoosePlane.m_Index = -2;
+                UpdateEnergyCountLabel();
                 m_Game.LoadCanNotDoAny(true);
 
                 string key = "ship" + (Globe.list_currentIndex + 1) + "unlock*energyamount";
@@ -345,7 +346,7 @@ public class NGUIEvent : MonoBehaviour {
         }
         else//能量解锁
         {
-            DCCoin.lost("能量解锁飞船", "能量", m_ChoosePlane.UnlockNeedEnergy(), Globe.Game_Energy_Count - Globe.Game_Crypt - m_ChoosePlane.UnlockNeedEnergy());
+            DCCoin.lost("能量解锁飞船", "能量", m_ChoosePlane.UnlockNeedEnergy(), Globe.Game_Energy_Count - Globe.Game_Crypt);
         }
 
         m_Game.LoadCanNotDoAny(false);
@@ -1094,13 +1095,13 @@ public class NGUIEvent : MonoBehaviour {
 
         if (Globe.Game_Energy_Count_Dataeye_Lost != 0)
         {
-            DCCoin.lost("能量升级飞船", "能量", Globe.Game_Energy_Count_Dataeye_Lost, Globe.Game_Energy_Count - Globe.Game_Crypt - Globe.Game_Energy_Count_Dataeye_Lost);
+            DCCoin.lost("能量升级飞船", "能量", Globe.Game_Energy_Count_Dataeye_Lost, Globe.Game_Energy_Count - Globe.Game_Crypt);
             Globe.Game_Energy_Count_Dataeye_Lost = 0;
         }
 
         if (Globe.Game_Diamond_Count_Dataeye_Lost != 0)
         {
-            DCCoin.lost("钻石升级飞船", "钻石", Globe.Game_Diamond_Count_Dataeye_Lost, Globe.Game_Diamond_Count - Globe.Game_Crypt - Globe.Game_Diamond_Count_Dataeye_Lost);
+            DCCoin.lost("钻石升级飞船", "钻石", Globe.Game_Diamond_Count_Dataeye_Lost, Globe.Game_Diamond_Count - Globe.Game_Crypt);
             Globe.Game_Diamond_Count_Dataeye_Lost = 0;
         }
         

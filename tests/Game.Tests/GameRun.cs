@@ -87,7 +87,8 @@ public class Server : ConsoleProcess
 {
     public readonly string Url;
 
-    public Server() : base(Repo.Output("stubs/GameServer", "GameServer.dll"), "0")
+    // dataFile: another data file for the server stand-in (written by the test under its temp dir).
+    public Server(string dataFile = null) : base(Repo.Output("stubs/GameServer", "GameServer.dll"), dataFile == null ? "0" : "0 \"" + dataFile + "\"")
     {
         Url = WaitFor(@"listening on (http://127\.0\.0\.1:\d+)/").Groups[1].Value;
     }
