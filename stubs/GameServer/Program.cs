@@ -289,7 +289,7 @@ namespace GameServer
                 case "highscore": return isInt ? p => { p.HighScore = n; p.HasScore = true; p.ScoreOrder = ++ScoreSeq; } : null;
                 case "usertype": return isInt && n >= 1 && n <= 5 ? p => p.UserType = n : null;
                 case "username": return p => p.UserName = value;
-                case "sharecounts": return p => p.ShareCounts++;
+                case "sharecounts": return p => { if (p.ShareCounts++ == 0) p.Diamonds += 300; };   // the first share's 300 diamonds, which the game adds on its side too
                 case "actionpointstime":
                     return DateTime.TryParseExact(value, "yyyy-M-d H:m:s", CultureInfo.InvariantCulture,
                         DateTimeStyles.None, out DateTime t) ? p => p.ActionTime = t : null;
