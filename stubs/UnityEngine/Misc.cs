@@ -8,8 +8,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Console.Out.WriteLine("[log] " + message);
-        public static void LogWarning(object message) => Console.Out.WriteLine("[warning] " + message);
-        public static void LogError(object message) => Console.Error.WriteLine("[error] " + message);
     }
 
     public static class SystemInfo
@@ -65,7 +63,6 @@ namespace UnityEngine
 
         public bool isPlaying => playing;
         public void Play() => playing = clip != null;
-        public void Stop() => playing = false;
     }
 
     public class ParticleSystem : Component
@@ -77,7 +74,6 @@ namespace UnityEngine
     public class Collider : Component
     {
         public float radius = 1f;
-        public bool enabled = true;
     }
 
     public struct RaycastHit
@@ -102,7 +98,7 @@ namespace UnityEngine
             foreach (GameObject go in Engine.LiveScene())
             {
                 Collider c = go.collider;
-                if (c == null || !c.enabled || !go.activeInHierarchy)
+                if (c == null || !go.activeInHierarchy)
                     continue;
                 Vector3 to = go.transform.position - origin;
                 float r2 = c.radius * c.radius;

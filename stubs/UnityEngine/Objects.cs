@@ -156,7 +156,6 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) => owner.tag == tag;
         public T GetComponent<T>() where T : Component => owner.GetComponent<T>();
-        public Component GetComponent(Type type) => owner.GetComponent(type);
         public void SendMessage(string methodName) => owner.SendMessage(methodName);
         public void SendMessage(string methodName, object value) => owner.SendMessage(methodName, value);
 
@@ -217,8 +216,6 @@ namespace UnityEngine
 
         public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(p => p.method == methodName);
-        public bool IsInvoking() => invokes.Count > 0;
-        public bool IsInvoking(string methodName) => invokes.Exists(p => p.method == methodName);
     }
 
     [AttributeUsage(AttributeTargets.Field)]

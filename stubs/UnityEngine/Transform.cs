@@ -30,7 +30,6 @@ namespace UnityEngine
         }
 
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
         public Vector3 lossyScale
         {
@@ -38,8 +37,6 @@ namespace UnityEngine
         }
 
         public Vector3 forward => rotation * Vector3.forward;
-        public Vector3 up => rotation * Vector3.up;
-        public Vector3 right => rotation * Vector3.right;
 
         public Transform root
         {
@@ -93,9 +90,6 @@ namespace UnityEngine
             }
         }
 
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-
         // A direct child by name, or a path "a/b" of names; inactive children included.
         public Transform FindChild(string name)
         {
@@ -116,7 +110,6 @@ namespace UnityEngine
             return t;
         }
 
-        public Transform Find(string name) => FindChild(name);
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {

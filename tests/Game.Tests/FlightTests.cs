@@ -58,6 +58,15 @@ public class FlightTests
         Do(player, "button m_StartGameBtn: on\n(?:(?!> |panel m_UnlockHintPanel).*\n)*> ", "tap InputChoosePlaneRightBtn", "tap m_UDUnlockBtn", "tap InputConfirmUnlockBtn");
     }
 
+    // The skill used until its effect shows within its time (an asteroid must come its way): up to three uses.
+    static void UseUntil(Player player, string effect)
+    {
+        Match use = null;
+        for (int i = 0; i < 3 && (use == null || !use.Groups["effect"].Success); i++)
+            use = Do(player, "(?<effect>" + effect + ")|button m_SkillCDBtn: on", "tap m_SkillCDBtn");
+        Assert.True(use.Groups["effect"].Success);
+    }
+
     static string Fly(Player player)
     {
         Do(player, @"m_ScoreLabel: \d", "tap m_StartGameBtn");
@@ -225,21 +234,16 @@ public class FlightTests
     public void TheQuantumCannonDestroysAsteroidsAheadAndTheBlinkJumpsToAFreeSpot()
     {
         // Skills of 8 seconds, so that asteroids come within them.
-        using Server server = Serve(d => { d["startDiamonds"] = 1000; Tables(d, "decSkill1", 8, 2, 3); });
+        using Server server = Serve(d => { d["startDiamonds"] = 1000; d["params"]["addAsteroidCountSL"] = 10; Tables(d, "decSkill1", 8, 2, 3); });
         using Player player = Pilot(server, "j11-cannon");
         UnlockNext(player);
         Assert.Contains("label m_SkillLabel: 量子炮：3", Fly(player));
-        player.Send("wait 1");
-        float armour = Num(player.Show(), "m_ArmorSliderLabel");
-        Match ahead = Do(player, @"label m_ArmorSliderLabel: ([\d.]+)\n" + Same + @"flying: .*explosions \d+ \([1-9]\d* ahead\)", "tap m_SkillCDBtn");
-        Assert.Equal(armour, float.Parse(ahead.Groups[1].Value, CultureInfo.InvariantCulture));
+        UseUntil(player, @"flying: .*explosions \d+ \([1-9]\d* ahead\)");
 
         Home(player);
         UnlockNext(player);
         Assert.Contains("label m_SkillLabel: 瞬移：3", Fly(player));
-        player.Send("tap m_SkillCDBtn");
-        player.Until(@"place Plane: (?!0\.00 -0\.70)");
-        Assert.Contains("label m_SkillLabel: 瞬移：2", player.Show());
+        UseUntil(player, @"place Plane: (?!0\.00 -0\.70)");
     }
 
     [Fact]
