@@ -32,20 +32,6 @@ public class FlightTests
                 level[field] = value;
     }
 
-    // A player past the guide: the first start makes them on the server, the second signs in again.
-    static Player Pilot(Server server, string id, string answers = null)
-    {
-        string dataPath;
-        using (Player first = new Player(server, id))
-        {
-            first.SignIn();
-            dataPath = first.DataPath;
-        }
-        Player player = new Player(server, id, dataPath, answers);
-        player.SignIn();
-        return player;
-    }
-
     // Types the commands, then `show` until a screen after the last one matches (no earlier show's echo).
     static Match Do(Player player, string pattern, params string[] commands)
     {
@@ -96,7 +82,7 @@ public class FlightTests
     public void TheScoreClimbsAsteroidsAndEnergyFlyPastAndTheLocalRecordIsBroken()
     {
         using Server server = new Server();
-        using Player player = Pilot(server, "j8-pilot");
+        using Player player = Player.Returning(server, "j8-pilot");
         string screen = Fly(player);
         Assert.Contains("label m_RecordScoreLabel: 0", screen);
         player.Until(@"m_ScoreLabel: [2-9]\d");
@@ -127,7 +113,7 @@ public class FlightTests
     public void ButtonsAndTheJoystickMoveTheShipInsideItsBoxAndBankIt()
     {
         using Server server = new Server();
-        using Player player = Pilot(server, "j9-pilot");
+        using Player player = Player.Returning(server, "j9-pilot");
         Fly(player);
         player.Send("hold m_LeftControl");
         player.Until(@"place Plane: -1\.[4-9]");
@@ -185,7 +171,7 @@ public class FlightTests
             d["params"]["createEnergyMaxSpeedSL"] = 10;
             d["params"]["createEnergyMaxCount"] = 1;
         });
-        using Player player = Pilot(server, "j10-pilot");
+        using Player player = Player.Returning(server, "j10-pilot");
         Fly(player);
         // Plane 1's passive (0.1) takes 10% off each kind's 30 / 20 / 10; the bar follows, the camera shakes.
         Match hit = player.Until(@"place Main Camera: \S+ \S+ roll (?!-?0\.0000\n)\S+\n" + Same + @"slider m_ArmorSlider: (\S+)\nlabel m_ArmorSliderLabel: ([\d.]+)\n");
@@ -212,7 +198,7 @@ public class FlightTests
     public void TheShieldCountsDownOneAUseWithItsCooldownBarAndTheButtonGoesOffAtZero()
     {
         using Server server = new Server();
-        using Player player = Pilot(server, "j11-shield");
+        using Player player = Player.Returning(server, "j11-shield");
         Assert.Contains("label m_SkillLabel: 护盾：3", Fly(player));
         for (int left = 2; left >= 0; left--)
         {
@@ -235,7 +221,7 @@ public class FlightTests
     {
         // Skills of 8 seconds, so that asteroids come within them.
         using Server server = Serve(d => { d["startDiamonds"] = 1000; d["params"]["addAsteroidCountSL"] = 10; Tables(d, "decSkill1", 8, 2, 3); });
-        using Player player = Pilot(server, "j11-cannon");
+        using Player player = Player.Returning(server, "j11-cannon");
         UnlockNext(player);
         Assert.Contains("label m_SkillLabel: 量子炮：3", Fly(player));
         UseUntil(player, @"flying: .*explosions \d+ \([1-9]\d* ahead\)");
@@ -257,7 +243,7 @@ public class FlightTests
             d["params"]["skillESelfHealTime"] = 1;
             d["params"]["addAsteroidCountSL"] = 10;
         });
-        using Player player = Pilot(server, "j11-warp");
+        using Player player = Player.Returning(server, "j11-warp");
         for (int i = 0; i < 3; i++)
             UnlockNext(player);
         string screen = Fly(player);
@@ -312,7 +298,7 @@ public class FlightTests
     public void ReviveCostsTenTwentyThirtyByRevivesLeft()
     {
         using Server server = Fragile(1000);
-        using Player player = Pilot(server, "j12-prices");
+        using Player player = Player.Returning(server, "j12-prices");
         FlyInTheirWay(player);
         string[] prices = { "10", "20", "30" };
         for (int i = 0; i < 3; i++)
@@ -330,7 +316,7 @@ public class FlightTests
     public void ArmourAtZeroOffersARevivalWithACountdownShortOfDiamondsTheStoreAndTheCountdownEndsTheFlight()
     {
         using Server server = Fragile(15);
-        using Player player = Pilot(server, "j12-pilot");
+        using Player player = Player.Returning(server, "j12-pilot");
         FlyInTheirWay(player);
         player.Until(@"panel m_RecoverPanel");
         string screen = player.Show();
@@ -357,7 +343,7 @@ public class FlightTests
     public void ANewRecordRefusesEmptyAndIllegalNamesSubmitsAGoodOneShowsTheRankingThenAgainSavesEnergy()
     {
         using Server server = Fragile(100);
-        using Player player = Pilot(server, "j13-pilot");
+        using Player player = Player.Returning(server, "j13-pilot");
         FlyInTheirWay(player);
         player.Until("panel m_RecoverPanel");
         Do(player, "panel m_RecordBreakPanel", "tap InputRecoverNoBtn");
@@ -379,7 +365,7 @@ public class FlightTests
     public void PauseHelpAndTheBackgroundStopTheFlightContinueGoesOn()
     {
         using Server server = new Server();
-        using Player player = Pilot(server, "j15-pilot");
+        using Player player = Player.Returning(server, "j15-pilot");
         Fly(player);
         Do(player, "panel m_PausePanel", "wait 1", "tap m_PauseBtn");
         float score = Num(player.Show(), "m_ScoreLabel");
@@ -407,7 +393,7 @@ public class FlightTests
     public void TheFirstShareGivesThreeHundredDiamondsThroughTheServerLaterOnesConfirmAFailedOneSaysSo()
     {
         using Server server = Fragile(35);
-        using (Player player = Pilot(server, "j19-pilot"))
+        using (Player player = Player.Returning(server, "j19-pilot"))
         {
             FlyInTheirWay(player);
             player.Until("panel m_RecoverPanel");

@@ -121,7 +121,29 @@ public class Player : ConsoleProcess
     // Taps through the intro and waits for StartScene with the server's data on it.
     public void SignIn()
     {
-        Until(@"m_DiamondCountLabel: \d", "tap InputScreen");
+        Until(@"m_ArmorVLabel: [1-9]", "tap InputScreen");
+    }
+
+    // A player past the guide: the first start makes them on the server, the next signs in again.
+    public static Player Returning(Server server, string id)
+    {
+        using (Player first = new Player(server, id))
+            first.SignIn();
+        return Again(server, id, null);
+    }
+
+    // The next start of the same player on the same device (`before`, which ends).
+    public static Player Again(Server server, string id, Player before)
+    {
+        string dataPath = null;
+        if (before != null)
+        {
+            before.Dispose();
+            dataPath = before.DataPath;
+        }
+        Player player = new Player(server, id, dataPath);
+        player.SignIn();
+        return player;
     }
 
     // Types the commands one by one, then `show` until the screen matches.

@@ -8,26 +8,6 @@ using Xunit;
 // J3-J7, J14, J16-J18 with J21 and J23 in use: StartScene's panels and UpgradeScene, as a returning player.
 public class MenuTests
 {
-    const string Loaded = @"m_ArmorVLabel: [1-9]";
-
-    // A returning player: a first run creates the player (the server then answers new-player 0), the second is signed in.
-    static Player Returning(Server server, string id)
-    {
-        using (Player first = new Player(server, id)) first.Until(Loaded, "tap InputScreen");
-        Player player = new Player(server, id);
-        player.Until(Loaded, "tap InputScreen");
-        return player;
-    }
-
-    // The next start of the same player on the same device.
-    static Player Again(Server server, Player before, string id)
-    {
-        before.Dispose();
-        Player player = new Player(server, id, before.DataPath);
-        player.Until(Loaded, "tap InputScreen");
-        return player;
-    }
-
     // The server stand-in's data with other starting balances, under the test's temp dir.
     static string DataFile(int diamonds, int energy)
     {
@@ -50,7 +30,7 @@ public class MenuTests
     // A returning player whose points were saved `ago` seconds before this start (as RequestActionPointsServer saves them).
     static Player Away(Server server, string id, int points, int ago)
     {
-        using (Player first = new Player(server, id)) first.Until(Loaded, "tap InputScreen");
+        using (Player first = new Player(server, id)) first.SignIn();
         DateTime t = DateTime.Now.AddSeconds(-ago);
         ChangeData(server, id, "actionpoints*actionpointstime", points + "*" + t.Year + "-" + t.Month + "-" + t.Day + " " + t.Hour + ":" + t.Minute + ":" + t.Second);
         return new Player(server, id);
@@ -60,7 +40,7 @@ public class MenuTests
     public void J3_ChoosingAPlaneShowsItsValuesSkillsAndUnlockPrices()
     {
         using Server server = new Server();
-        using Player player = Returning(server, "j3-player");
+        using Player player = Player.Returning(server, "j3-player");
         string screen = player.Show();
         Assert.Contains("label m_PlaneName: 希望号 (#468CFF)", screen);
         Assert.Contains("label m_PlaneRoleName: 克里斯", screen);
@@ -93,7 +73,7 @@ public class MenuTests
     public void J4_UnlockingAPlaneLowersTheBalanceAndIsSaved_ShortOfFundsIsRefused()
     {
         using Server server = new Server(DataFile(700, 1500));
-        using Player player = Returning(server, "j4-player");
+        using Player player = Player.Returning(server, "j4-player");
         player.Until("m_PlaneName: 银河号", "tap InputChoosePlaneRightBtn");
         player.Until("m_UnlockHintLabel: 确定使用1000能量解锁银河号？", "tap m_UEUnlockBtn");
         player.Until("m_EnergyCountLabel: 500", "tap InputConfirmUnlockBtn");
@@ -112,7 +92,7 @@ public class MenuTests
         player.Send("tap InputConfirmUnlockBtn");                // the next confirm closes it
         Assert.DoesNotContain("m_UnlockHintPanel", player.Show());
 
-        using Player next = Again(server, player, "j4-player");
+        using Player next = Player.Again(server, "j4-player", player);
         next.Until("m_PlaneName: 银河号", "tap InputChoosePlaneRightBtn");
         string screen = next.Show();
         Assert.Contains("button m_StartGameBtn: on", screen);
@@ -147,7 +127,7 @@ public class MenuTests
     public void J6_StartingAFlightSpendsAPointSavesItAndLoadsPlayScene()
     {
         using Server server = new Server();
-        using Player player = Returning(server, "j6-player");
+        using Player player = Player.Returning(server, "j6-player");
         player.Until("button m_PauseBtn: on", "tap m_StartGameBtn");
         server.WaitFor(@"ChangeKey=actionpoints\*actionpointstime ChangeValue=9\*\d{4}-");
         Assert.Contains("ptype=\"0\"", File.ReadAllText(Path.Combine(player.DataPath, "XML", "TopScore.xml")));
@@ -175,7 +155,7 @@ public class MenuTests
     public void J7_UpgradesAreSavedAndWhatIsNotSavedIsUndoneOnTheWayBack()
     {
         using Server server = new Server();
-        using Player player = Returning(server, "j7-player");
+        using Player player = Player.Returning(server, "j7-player");
         player.Until(@"m_DesLabel\[0\]: 装甲 Lv1", "tap m_UpgradeBtn");
         string screen = player.Show();
         Assert.Contains("label m_ProgressBarLabel[0]: 100 / 200", screen);
@@ -208,7 +188,7 @@ public class MenuTests
     public void UpgradeCostsTurnRedWhenShortDashesShowAtTheTopAndResetGivesAllBack()
     {
         using Server server = new Server(DataFile(300, 500));
-        using Player player = Returning(server, "j7-max");
+        using Player player = Player.Returning(server, "j7-max");
         player.Until(@"m_DesLabel\[0\]: 装甲 Lv1", "tap m_UpgradeBtn");
         player.Until(@"m_DesLabel\[1\]: 速度 Lv5", "tap InputUGSpeedDBtn", "tap InputUGSpeedDBtn", "tap InputUGSpeedDBtn", "tap InputUGSpeedDBtn");
         player.Send("tap InputUGSpeedDBtn");                      // once more at the top
@@ -238,7 +218,7 @@ public class MenuTests
     {
         using Server server = new Server();
         ChangeData(server, "j14-alice", "highscore*username*usertype", "120*Alice*2");
-        using Player player = Returning(server, "j14-player");
+        using Player player = Player.Returning(server, "j14-player");
         player.Until("m_RankNVLabel: Alice", "tap InputRankBtn");
         string screen = player.Show();
         Assert.Contains("label m_RankRVLabel: 1\nlabel m_RankNVLabel: Alice\nlabel m_RankSVLabel: 120\nlabel m_RankUVLabel: 银河号 (#00BE5A)", screen);
@@ -256,7 +236,7 @@ public class MenuTests
     public void J16_J21_SettingsAreSavedToTopScoreXmlAndReadBackOnTheNextStart()
     {
         using Server server = new Server();
-        using Player player = Returning(server, "j16-player");
+        using Player player = Player.Returning(server, "j16-player");
         player.Until("m_AudioSizeLabel: 100%", "tap InputSetSystemBtn");
         player.Until("m_AudioSizeLabel: 35%", "slide m_AudioSlider 0.35", "tap m_ChangeJoyStickBtn", "tap InputChoosePlaneRightBtn");
         player.Send("tap InputCloseSetSystemBtn");
@@ -264,7 +244,7 @@ public class MenuTests
         string xml = File.ReadAllText(Path.Combine(player.DataPath, "XML", "TopScore.xml"));
         Assert.Contains("ptype=\"1\" control=\"1\" audiov=\"0.35\"", xml);
 
-        using Player next = Again(server, player, "j16-player");
+        using Player next = Player.Again(server, "j16-player", player);
         Assert.Contains("label m_PlaneName: 银河号", next.Show());
         next.Until(@"slider m_AudioSlider: 0.35\nlabel m_AudioSizeLabel: 35%", "tap InputSetSystemBtn");
     }
@@ -273,7 +253,7 @@ public class MenuTests
     public void J17_TheStoreGrantsDiamondsOnlyWhenTheBillingSaysPaid()
     {
         using Server server = new Server();
-        using Player player = Returning(server, "j17-player");
+        using Player player = Player.Returning(server, "j17-player");
         player.Until("panel m_BuyDiamondPanel", "tap InputDiamondBtn");
         player.Send("tap InputBuyBtn_A");
         player.WaitFor("iap answers code=1");
@@ -284,7 +264,7 @@ public class MenuTests
 
         player.Dispose();
         using Player payer = new Player(server, "j17-player", player.DataPath, "pay=0");
-        payer.Until(Loaded, "tap InputScreen");
+        payer.SignIn();
         payer.Send("tap InputDiamondBtn");
         payer.Until("m_StoreBuyStateHintLabel: 购买成功!", "tap InputBuyBtn_B");
         screen = payer.Show();
@@ -301,7 +281,7 @@ public class MenuTests
     public void J18_ExchangeCodesAreCheckedThenGrantedOnce()
     {
         using Server server = new Server();
-        using Player player = Returning(server, "j18-player");
+        using Player player = Player.Returning(server, "j18-player");
         player.Until("m_ExchangeCodeHintLabel: 不区分大小写", "tap InputExchangeCodeBtn");
         player.Until("m_ExchangeCodeHintLabel: 输入不能为空", "tap m_ExchangeCodeSureBtn");
         player.Until("m_ExchangeCodeHintLabel: 非法字符!请重新输入", "type m_ExchangeCodeInput ab#12345", "tap m_ExchangeCodeSureBtn");
