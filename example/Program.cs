@@ -135,7 +135,7 @@ public static class Program
         }
     }
 
-    // Every active label's text, slider value, button state and open panel, in the scene's order.
+    // Every active label's text, slider value, button state (and its sprite), other sprite and open panel, in the scene's order.
     static void Show(TextWriter output)
     {
         foreach (GameObject go in Host.SceneObjects.ToArray())
@@ -146,7 +146,10 @@ public static class Program
             UISlider slider = go.GetComponent<UISlider>();
             if (slider != null) output.WriteLine("slider " + go.name + ": " + slider.value.ToString("0.00", CultureInfo.InvariantCulture));
             UIButton button = go.GetComponent<UIButton>();
-            if (button != null) output.WriteLine("button " + go.name + ": " + (button.isEnabled ? "on" : "off"));
+            UISprite sprite = go.GetComponent<UISprite>();
+            string spriteName = sprite != null && sprite.spriteName.Length > 0 ? " " + sprite.spriteName : string.Empty;
+            if (button != null) output.WriteLine("button " + go.name + ": " + (button.isEnabled ? "on" : "off") + spriteName);
+            else if (sprite != null) output.WriteLine("sprite " + go.name + (spriteName.Length > 0 ? ":" + spriteName : string.Empty));
             if (go.GetComponent<UIPanel>() != null) output.WriteLine("panel " + go.name);
             // The ship and the camera, which have no widget: where they are and their roll (a bank, a shake).
             if (go.GetComponent<PlaneControl>() != null || go.GetComponent<CameraControl>() != null)

@@ -339,7 +339,7 @@ public class ChoosePlane : MonoBehaviour {
         m_ActionPointsCDLabel.text = (m_ActionPointsCDTime / 60).ToString("00") + "：" + (m_ActionPointsCDTime % 60).ToString("00");
         m_ActionPointsCDTime--;
         // When the countdown expires below the cap, one point is added and the timer restarts at
-        // 600 s. Once the cap is reached, the repeat is cancelled.
+        // 600 s. Once the cap is reached, the repeat is cancelled and the countdown shows zero.
         if (m_ActionPointsCDTime <= 0)
         {
             if (Globe.Game_Action_Points < Globe.Game_Crypt + 10)
@@ -349,8 +349,9 @@ public class ChoosePlane : MonoBehaviour {
                 Globe.Game_Action_Points++;
                 Globe.Game_Action_Points_Show++;//修改行动力显示bug
             }
-            else
+            if (Globe.Game_Action_Points >= Globe.Game_Crypt + 10)
             {
+                m_ActionPointsCDLabel.text = "00：00";
                 CancelInvoke("RecoverActionPoints");
             }
             // This refreshes the label and the start button after either branch.

@@ -682,7 +682,7 @@ public class Game : MonoBehaviour {
 		
 		if(Globe.Game_Action_Points != Globe.Game_Crypt+10){			//如果体力不满10点，则开始恢复倒计时
 			//体力剩余时间
-			int time1 = ((10-(Globe.Game_Action_Points -Globe.Game_Crypt))*10*60 - time)%600;			//计算系统离散间隔时间
+			int time1 = ((10-(Globe.Game_Action_Points -Globe.Game_Crypt))*10*60 - time%600)%600;			//计算系统离散间隔时间
 			
 			m_ChoosePlane.OpenRecoverActionPoints(time1);					//打开恢复体力计时关卡脚本
 		}
@@ -858,21 +858,21 @@ public class Game : MonoBehaviour {
 				if(_Type == 1){			//主动技能
 					tempStr = "护盾：可产生持续"+(tempLevel)+"秒的护盾";
 				}else{					//被动技能
-					tempStr = "厚甲：永久提高自己的装甲值"+(tempLevel*100)+"%";
+					tempStr = "厚甲：永久提高自己的装甲值"+(tempLevel*100).ToString("G7")+"%";
 				}
 				break;
 			case 2:
 				if(_Type == 1){			//主动技能
 					tempStr = "量子炮：向正前方释放能量强大的量子炮，毁灭一切，持续"+(tempLevel)+"秒";
 				}else{					//被动技能
-					tempStr = "吸收：吸收的能量增加"+(tempLevel*100)+"%";
+					tempStr = "吸收：吸收的能量增加"+(tempLevel*100).ToString("G7")+"%";
 				}
 				break;
 			case 3:
 				if(_Type == 1){			//主动技能
 					tempStr = "瞬移：瞬间移动到一个绝对安全的区域，持续"+(tempLevel)+"秒";
 				}else{					//被动技能
-					tempStr = "急速：永久提高自己的速度"+(tempLevel*100)+"%";
+					tempStr = "急速：永久提高自己的速度"+(tempLevel*100).ToString("G7")+"%";
 				}
 				break;
 			case 4:

@@ -1311,7 +1311,7 @@ public class NGUIEvent : MonoBehaviour {
 
         DateTime t2 = System.DateTime.Now;
 
-        float time = (t2.Hour - Globe.Game_Start_Time.Hour) * 3600 + (t2.Minute - Globe.Game_Start_Time.Minute) * 60 + (t2.Second - Globe.Game_Start_Time.Second);
+        float time = (float)(t2 - Globe.Game_Start_Time).TotalSeconds;
         if (Globe.Game_Score - Globe.Game_Crypt <= time / Globe.Game_Scoring_Speed) XMLScript.getInstance().SetRankData(Globe.Game_Score - Globe.Game_Crypt, Globe.Game_Local_Top_Score_Name, Globe.list_currentIndex, Globe.JoyStickState, Globe.Game_Aduio_Volume);//数据正常，分数有效，记录分数
     }
     private void OnChangeEnergyAmountArrived(HTTPRequest req, HTTPResponse resp)
@@ -1550,7 +1550,7 @@ public class NGUIEvent : MonoBehaviour {
         else//输入正常
         {
             DateTime t2 = System.DateTime.Now;
-            float time = (t2.Hour - Globe.Game_Start_Time.Hour) * 3600 + (t2.Minute - Globe.Game_Start_Time.Minute) * 60 + (t2.Second - Globe.Game_Start_Time.Second);
+            float time = (float)(t2 - Globe.Game_Start_Time).TotalSeconds;
 
             if (Globe.Game_Score - Globe.Game_Crypt <= time / Globe.Game_Scoring_Speed)//数据正常，分数有效
             {

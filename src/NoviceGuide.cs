@@ -354,13 +354,13 @@ public class NoviceGuide : MonoBehaviour {
 			}
 			else if (m_Step == 17) {
 				m_SetBtn.GetComponent<UIButton>().isEnabled = true;
-				// After this, InputSkillNBtn and InputPauseBtn do nothing, so normal play is not
-				// hijacked.
-				m_NoviceGuidePlayIsOver = true;
 
 				m_NoviceGuidePanel.SetActive(false);
 				transform.GetComponent<NGUIEvent>().InputCloseSetSystemBtn();
 				transform.GetComponent<NGUIEvent>().InputContinueBtn();
+				// After this, InputSkillNBtn, InputPauseBtn and InputContinueBtn do nothing, so normal
+				// play is not hijacked.
+				m_NoviceGuidePlayIsOver = true;
 			}
 		}
 	}
@@ -511,6 +511,10 @@ public class NoviceGuide : MonoBehaviour {
 	}
 
 	public void InputContinueBtn() {
+		if (m_NoviceGuidePlayIsOver) {
+			return;
+		}
+
 		m_SetBtn.GetComponent<UIButton>().isEnabled = true;
 		// Asteroid spawning is held back for new players (CreateAsteroid.Start), and starts here
 		// when play resumes.

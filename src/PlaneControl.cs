@@ -202,7 +202,7 @@ public class PlaneControl : MonoBehaviour {
 		if (m_AroundMove != 0) {
 			if (m_AroundMove < 0) {
 				if(this.transform.position.x >= m_MovePlanePosLimit[0]) {
-					this.transform.Translate(Vector3.right * Time.deltaTime * m_moveSpeed * m_AroundMove);
+					this.transform.Translate(Vector3.right * Time.deltaTime * m_moveSpeed * m_AroundMove, Space.World);
 					// Banking is capped near quaternion z of plus or minus 0.4, which is not an
 					// angle in degrees.
 					if(this.transform.rotation.z > -0.4f) {
@@ -211,7 +211,7 @@ public class PlaneControl : MonoBehaviour {
 				}
 			} else if(m_AroundMove > 0) {
 				if(this.transform.position.x <= m_MovePlanePosLimit[1]) {
-					this.transform.Translate(Vector3.right * Time.deltaTime * m_moveSpeed * m_AroundMove);
+					this.transform.Translate(Vector3.right * Time.deltaTime * m_moveSpeed * m_AroundMove, Space.World);
 					if(this.transform.rotation.z < 0.4f) {
 						this.transform.Rotate(new Vector3(0,0,transform.rotation.z + 1.0f));
 					}
@@ -230,11 +230,11 @@ public class PlaneControl : MonoBehaviour {
 		if(Globe.JoyStickState == 0) {
 			if(m_FluctuationMove > 0) {
 				if(this.transform.position.y <= m_MovePlanePosLimit[3]) {
-					this.transform.Translate(Vector3.up * Time.deltaTime * m_moveSpeed * m_FluctuationMove);
+					this.transform.Translate(Vector3.up * Time.deltaTime * m_moveSpeed * m_FluctuationMove, Space.World);
 				}
 			} else if(m_FluctuationMove < 0) {
 				if(this.transform.position.y >= m_MovePlanePosLimit[2]) {
-					this.transform.Translate(Vector3.up * Time.deltaTime * m_moveSpeed * m_FluctuationMove);
+					this.transform.Translate(Vector3.up * Time.deltaTime * m_moveSpeed * m_FluctuationMove, Space.World);
 				}
 			}
 		}
@@ -261,17 +261,17 @@ public class PlaneControl : MonoBehaviour {
 				// Up motion allows 0.1 past the top bound, so the ship can slightly overshoot the
 				// box.
 				if (this.transform.position.y <= m_MovePlanePosLimit[3] + 0.1) {
-					this.transform.Translate(Vector3.up * Time.deltaTime * m_moveSpeed);
+					this.transform.Translate(Vector3.up * Time.deltaTime * m_moveSpeed, Space.World);
 				}
 			}
 			if (_joyPositionY < 0) {
 				if (this.transform.position.y >= m_MovePlanePosLimit[2]) {
-					this.transform.Translate(Vector3.down * Time.deltaTime * m_moveSpeed);
+					this.transform.Translate(Vector3.down * Time.deltaTime * m_moveSpeed, Space.World);
 				}
 			}
 			if (_joyPositionX > 0) {
 				if(this.transform.position.x <= m_MovePlanePosLimit[1]) {
-					this.transform.Translate(Vector3.right * Time.deltaTime * m_moveSpeed);
+					this.transform.Translate(Vector3.right * Time.deltaTime * m_moveSpeed, Space.World);
 				}
 				if(this.transform.rotation.z < 0.4f) {
 					this.transform.Rotate(new Vector3(0,0,transform.rotation.z + 1.0f));
@@ -279,7 +279,7 @@ public class PlaneControl : MonoBehaviour {
 			}
 			if (_joyPositionX < 0) {
 				if(this.transform.position.x >= m_MovePlanePosLimit[0]) {
-					this.transform.Translate(-Vector3.right * Time.deltaTime * m_moveSpeed);
+					this.transform.Translate(-Vector3.right * Time.deltaTime * m_moveSpeed, Space.World);
 				}
 				if(this.transform.rotation.z > -0.4f) {
 					this.transform.Rotate(new Vector3(0,0,transform.rotation.z - 1.0f));
@@ -385,6 +385,7 @@ public class PlaneControl : MonoBehaviour {
 	private void CollisionEnergyDispose() {
 		Globe.Game_Energy_Count += m_EnergyAbsorbAddCounts;
 		Globe.Game_Energy_Count_Show += m_EnergyAbsorbAddCounts;
+		Globe.Game_Energy_Count_Dataeye_Gain += m_EnergyAbsorbAddCounts;
 
 		//主机吸收技能的处理
 		if (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 2) {

@@ -303,7 +303,7 @@ namespace GameServer
         // "null" unknown, "-1" used, "0" this player already took the batch, else energy&diamond&batch.
         static string Exchange(Player p, string code)
         {
-            ExchangeCode c = Codes.FirstOrDefault(x => x.Code == code);
+            ExchangeCode c = Codes.FirstOrDefault(x => string.Equals(x.Code, code, StringComparison.OrdinalIgnoreCase));   // the panel says case does not matter
             if (c == null) return "null";
             if (c.Used) return "-1";
             if (p.Batches.Contains(c.Batch)) return "0";

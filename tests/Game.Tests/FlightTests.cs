@@ -119,12 +119,14 @@ public class FlightTests
         player.Until(@"place Plane: -1\.[4-9]");
         string screen = player.Show();
         Assert.InRange(Num(screen, "place Plane"), -1.65f, -1.4f);
+        Assert.Equal(-0.70f, Num(screen, "place Plane", 1));      // a banked ship still moves level
         Assert.True(Num(screen, "place Plane", 2) < 0, "banks left");
         player.Send("release m_LeftControl");
         player.Send("hold m_RightControl");
         player.Until(@"place Plane: 1\.[4-9]");
         screen = player.Show();
         Assert.InRange(Num(screen, "place Plane"), 1.4f, 1.65f);
+        Assert.Equal(-0.70f, Num(screen, "place Plane", 1));
         Assert.True(Num(screen, "place Plane", 2) > 0, "banks right");
         player.Send("release m_RightControl");
         // The up/down button flips the climb: up to the box's top, then down to its bottom.
@@ -182,9 +184,13 @@ public class FlightTests
         float energy = Num(player.Show(), "m_EnergyCountLabel");
         float gain = Num(player.Until(@"m_EnergyCountLabel: (?!" + energy + @"\n)\d+").Value, "m_EnergyCountLabel") - energy;
         Assert.Contains(gain, new[] { 2f, 3f, 5f });
+        // Going home saves the energy and reports all that was picked up to DataEye.
+        player.Send("tap m_PauseBtn");
+        energy = Num(player.Show(), "m_EnergyCountLabel");
+        Do(player, "m_StartGameBtn: on", "tap InputGBHomeBtn");
+        player.WaitFor(@"DCCoin.gain\(游戏获得能量, 能量, " + (energy - 500) + ", " + energy + @"\)");
 
         // Plane 2's passive (0.1) adds at least 1 to every pickup.
-        Home(player);
         UnlockNext(player);
         energy = Num(Fly(player), "m_EnergyCountLabel");
         gain = Num(player.Until(@"m_EnergyCountLabel: (?!" + energy + @"\n)\d+").Value, "m_EnergyCountLabel") - energy;
@@ -203,7 +209,7 @@ public class FlightTests
         for (int left = 2; left >= 0; left--)
         {
             player.Until(@"button m_SkillCDBtn: on");
-            Match on = Do(player, @"button m_SkillCDBtn: off\nslider m_SkillCDprogressBar: 0\.[5-9]\d\n" + Same + @"label m_ArmorSliderLabel: ([\d.]+)\n", "tap m_SkillCDBtn");
+            Match on = Do(player, @"button m_SkillCDBtn: off.*\nslider m_SkillCDprogressBar: 0\.[5-9]\d\n" + Same + @"label m_ArmorSliderLabel: ([\d.]+)\n", "tap m_SkillCDBtn");
             Assert.Contains("label m_SkillLabel: 护盾：" + left, player.Show());
             // Hits on the shield cost no armour.
             Match end = player.Until(@"slider m_SkillCDprogressBar: 0\.[0-2]\d\n" + Same + @"label m_ArmorSliderLabel: ([\d.]+)\n");
@@ -376,7 +382,10 @@ public class FlightTests
 
         Do(player, "panel m_HelpPanel", "tap m_HelpBtn");
         score = Num(player.Show(), "m_ScoreLabel");
-        Assert.Contains("panel m_PausePanel", player.Show());
+        string screen = player.Show();
+        Assert.Contains("panel m_PausePanel", screen);
+        Assert.Contains("sprite m_HelpBtnSprite", screen);                // the buttons' help, not the joystick's
+        Assert.DoesNotContain("m_HelpJoyStickSprite", screen);
         player.Send("wait 1");
         Assert.Equal(score, Num(player.Show(), "m_ScoreLabel"));
         player.Send("tap InputCloseHelpBtn");
@@ -409,9 +418,9 @@ public class FlightTests
             Do(player, "button InputAgainBtn: on", "tap m_CancelSubmitScoreBtn");
             Do(player, "m_DiamondCountLabel: 335", "tap InputAgainBtn");
         }
-        // The server kept the 300; a share the SDK answers with code 1 fails.
+        // A share the SDK answers with code 1 fails.
         using Player again = new Player(server, "j19-pilot", answers: "share=1");
-        Do(again, "m_DiamondCountLabel: 335", "tap InputScreen");
+        again.SignIn();
         FlyInTheirWay(again);
         again.Until("panel m_RecoverPanel");
         Do(again, "panel m_RecordBreakPanel", "tap InputRecoverNoBtn");

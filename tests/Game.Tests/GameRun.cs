@@ -42,7 +42,8 @@ public class ConsoleProcess : IDisposable
             StandardOutputEncoding = Encoding.UTF8,
         };
         foreach ((string name, string value) in environment)
-            info.Environment[name] = value;
+            if (value != null)
+                info.Environment[name] = value;
         m_Process = Process.Start(info);
         m_Process.OutputDataReceived += (s, e) => { if (e.Data != null) lock (m_Output) m_Output.AppendLine(e.Data); };
         m_Process.ErrorDataReceived += (s, e) => { if (e.Data != null) lock (m_Output) m_Output.AppendLine(e.Data); };
@@ -98,13 +99,14 @@ public class Player : ConsoleProcess
 {
     public readonly string DataPath;
 
-    // With `answers` (login=N, pay=N, share=N) the test driver sets the SDK stand-in's answers first.
-    public Player(Server server, string deviceId, string dataPath = null, string answers = null)
-        : this(server.Url, deviceId, dataPath ?? Directory.CreateTempSubdirectory("game").FullName, answers) { }
+    // With `answers` (login=N, pay=N, share=N) the test driver sets the SDK stand-in's answers first;
+    // with `timeZone` (a zone name, as TZ takes it) the game's clock is that zone's.
+    public Player(Server server, string deviceId, string dataPath = null, string answers = null, string timeZone = null)
+        : this(server.Url, deviceId, dataPath ?? Directory.CreateTempSubdirectory("game").FullName, answers, timeZone) { }
 
-    Player(string url, string deviceId, string dataPath, string answers)
+    Player(string url, string deviceId, string dataPath, string answers, string timeZone)
         : base(answers == null ? Repo.Output("example", "Example.dll") : Repo.Output("tests/GameDriver", "GameDriver.dll"), answers ?? "",
-               ("GAME_SERVER", url), ("GAME_DEVICE_ID", deviceId), ("GAME_DATA_PATH", dataPath))
+               ("GAME_SERVER", url), ("GAME_DEVICE_ID", deviceId), ("GAME_DATA_PATH", dataPath), ("TZ", timeZone))
     {
         DataPath = dataPath;
     }

@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Xunit;
 
 // J20: the novice guide of a new player, from StartScene's welcome through the flight tutorial and
@@ -65,6 +66,11 @@ public class GuideTests
         Assert.DoesNotContain("m_PausePanel", screen);
         Assert.DoesNotContain("m_SetSystemPanel", screen);
         Assert.DoesNotContain("[error]", player.Output);
+        // Continue after the tutorial goes on at its pace (5 points a second), not on top of it.
+        player.Until("button m_PauseBtn: on", "tap m_PauseBtn", "tap InputContinueBtn");
+        int score = int.Parse(Regex.Match(player.Show(), @"m_ScoreLabel: (\d+)").Groups[1].Value);
+        player.Send("wait 2");
+        Assert.InRange(int.Parse(Regex.Match(player.Show(), @"m_ScoreLabel: (\d+)").Groups[1].Value) - score, 5, 15);
 
         // StartScene, plan 1: to the upgrade.
         player.Until(@"m_UpgradeBtn\(Clone\): on", "tap m_PauseBtn", "tap InputGBHomeBtn");

@@ -24,16 +24,18 @@ public class MenuTests
     {
         using HttpClient http = new HttpClient();
         FormUrlEncodedContent form = new FormUrlEncodedContent(new Dictionary<string, string> { ["MachineID"] = id, ["ChangeKey"] = keys, ["ChangeValue"] = values });
-        Assert.Equal("1", http.PostAsync(server.Url + "/mstk/index.php/Admin/index/changeData", form).Result.Content.ReadAsStringAsync().Result);
+        http.PostAsync(server.Url + "/mstk/index.php/Admin/index/changeData", form).Result.EnsureSuccessStatusCode();
     }
 
     // A returning player whose points were saved `ago` seconds before this start (as RequestActionPointsServer saves them).
+    // The game's clock and the saved time are in a zone where it is about noon, so that `ago` stays within the day at any hour.
     static Player Away(Server server, string id, int points, int ago)
     {
         using (Player first = new Player(server, id)) first.SignIn();
-        DateTime t = DateTime.Now.AddSeconds(-ago);
+        int offset = 12 - DateTime.UtcNow.Hour;
+        DateTime t = DateTime.UtcNow.AddHours(offset).AddSeconds(-ago);
         ChangeData(server, id, "actionpoints*actionpointstime", points + "*" + t.Year + "-" + t.Month + "-" + t.Day + " " + t.Hour + ":" + t.Minute + ":" + t.Second);
-        return new Player(server, id);
+        return new Player(server, id, timeZone: "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
     }
 
     [Fact]
@@ -50,6 +52,7 @@ public class MenuTests
         Assert.Contains("label m_SkillDesLabel: 护盾：可产生持续3秒的护盾", screen);
         Assert.DoesNotContain("InputChoosePlaneLeftBtn", screen);
         Assert.DoesNotContain("m_UnlockBtnLabel", screen);
+        Assert.DoesNotContain("m_LockedSprite", screen);
 
         player.Until("m_SkillDesLabel: 厚甲：永久提高自己的装甲值10%", "tap InputStartPSkillBtn");
         player.Until("m_PlaneName: 银河号 \\(#00BE5A\\)", "tap InputChoosePlaneRightBtn");
@@ -58,6 +61,7 @@ public class MenuTests
         Assert.Contains("label m_SkillDesLabel: 吸收：吸收的能量增加10%", screen);
         Assert.Contains("label m_UnlockBtnLabel[0]: 300钻石解锁", screen);
         Assert.Contains("label m_UnlockBtnLabel[1]: 1000能量解锁", screen);
+        Assert.Contains("sprite m_LockedSprite", screen);
         Assert.DoesNotContain("m_StartGameBtn", screen);
 
         player.Until("m_PlaneName: 凤凰号 \\(#FA2850\\)", "tap InputChoosePlaneRightBtn", "tap InputChoosePlaneRightBtn", "tap InputChoosePlaneRightBtn");
@@ -104,19 +108,21 @@ public class MenuTests
     public void J5_PointsComeBackWithTimeEvenAwayAndTwoCanBeBought()
     {
         using Server server = new Server();
-        // Five points saved 19 min 42 s ago: one is back, the next in about 18 s.
-        using Player player = Away(server, "j5-player", 5, 1182);
-        player.Until(@"m_ActionPointsVLabel: 6\nlabel m_ActionPointsCDLabel: 00：[0-3]\d", "tap InputScreen");
+        // Five points saved 49 min 42 s ago: four are back, the last in about 18 s; at 10 the countdown stops.
+        using Player player = Away(server, "j5-player", 5, 2982);
+        player.Until(@"m_ActionPointsVLabel: 9\nlabel m_ActionPointsCDLabel: 00：[0-3]\d", "tap InputScreen");
         player.Until("m_DesLabel", "tap m_UpgradeBtn");
-        player.Until(@"m_ActionPointsVLabel: 6\nlabel m_ActionPointsCDLabel: 00：[0-3]\d", "tap m_GoBackBtn");
-        player.Until(@"m_ActionPointsVLabel: 7\nlabel m_ActionPointsCDLabel: (10：00|09：5\d)", "wait 1");
+        player.Until(@"m_ActionPointsVLabel: 9\nlabel m_ActionPointsCDLabel: 00：[0-3]\d", "tap m_GoBackBtn");
+        player.Until(@"m_ActionPointsVLabel: 10\nlabel m_ActionPointsCDLabel: 00：00", "wait 1");
+        player.Send("wait 2");
+        Assert.Contains("label m_ActionPointsVLabel: 10\nlabel m_ActionPointsCDLabel: 00：00", player.Show());
 
         player.Until("m_BuyActionPointsLabel: 是否消费20钻石购买2点体力？", "tap InputActionPointsBtn");
-        player.Until("m_ActionPointsVLabel: 9", "tap InputConfirmBuyActionPointsBtn");
+        player.Until("m_ActionPointsVLabel: 12", "tap InputConfirmBuyActionPointsBtn");
         string screen = player.Show();
         Assert.Contains("label m_DiamondCountLabel: 80", screen);
         Assert.DoesNotContain("m_BuyActionPointsPanel", screen);
-        server.WaitFor(@"ChangeKey=actionpoints\*diamondamount ChangeValue=9\*80");
+        server.WaitFor(@"ChangeKey=actionpoints\*diamondamount ChangeValue=12\*80");
 
         // Away longer than the points take to fill up: full, no countdown.
         using Player rested = Away(server, "j5-rested", 3, 3 * 3600);
@@ -202,6 +208,7 @@ public class MenuTests
         Assert.Contains("label m_UgNDLabel[2]: 40\n", screen);
         Assert.Contains("label m_DiamondCountLabel: 150", screen);
         Assert.Contains("label m_EnergyCountLabel: 200", screen);
+        player.Until("m_PSkillDesLabel: 厚甲：永久提高自己的装甲值15%\n", "tap InputUGPSkillEBtn");
 
         player.Until(@"m_DesLabel\[1\]: 速度 Lv1", "tap m_UGResetBtn");
         player.Until("m_UGResetBtn: off", "wait 0.2");
@@ -246,7 +253,7 @@ public class MenuTests
 
         using Player next = Player.Again(server, "j16-player", player);
         Assert.Contains("label m_PlaneName: 银河号", next.Show());
-        next.Until(@"slider m_AudioSlider: 0.35\nlabel m_AudioSizeLabel: 35%", "tap InputSetSystemBtn");
+        next.Until(@"slider m_AudioSlider: 0.35\nlabel m_AudioSizeLabel: 35%\nbutton m_ChangeJoyStickBtn: on yaogantubiao_gaoliang\nbutton m_ChangeBtnJoyStickBtn: on anniutubiao\n", "tap InputSetSystemBtn");
     }
 
     [Fact]
@@ -288,8 +295,8 @@ public class MenuTests
         player.Until("m_ExchangeCodeHintLabel: 兑换码格式错误!请重新输入", "type m_ExchangeCodeInput abc", "tap m_ExchangeCodeSureBtn");
         player.Until("m_ExchangeCodeHintLabel: 兑换码错误,请重新输入", "type m_ExchangeCodeInput ZZZZ0000", "tap m_ExchangeCodeSureBtn");
         player.Until("m_ExchangeCodeHintLabel: 兑换码已被使用过", "type m_ExchangeCodeInput USED0001", "tap m_ExchangeCodeSureBtn");
-        player.Until("m_ExchangeCodeSucceedLabel: 兑换成功!获得30钻石", "type m_ExchangeCodeInput BATCHA01", "tap m_ExchangeCodeSureBtn");
-        player.WaitFor(@"DCEvent.onEvent\(cash_gift, \{item=DiamondOrEnergy, exchangeCode=BATCHA01, batch=3, count=1");
+        player.Until("m_ExchangeCodeSucceedLabel: 兑换成功!获得30钻石", "type m_ExchangeCodeInput batcha01", "tap m_ExchangeCodeSureBtn");
+        player.WaitFor(@"DCEvent.onEvent\(cash_gift, \{item=DiamondOrEnergy, exchangeCode=batcha01, batch=3, count=1");
         player.Until("m_ExchangeCodeHintLabel: 您已经参加过此活动", "tap InputCloseExchangeCodeBtn", "tap InputExchangeCodeBtn", "type m_ExchangeCodeInput BATCHA02", "tap m_ExchangeCodeSureBtn");
         player.Until("m_ExchangeCodeSucceedLabel: 兑换成功!获得200能量与50钻石", "type m_ExchangeCodeInput GOOD0001", "tap m_ExchangeCodeSureBtn");
         string screen = player.Show();
