@@ -1,9 +1,9 @@
 // Stand-in for the game's server (not the real one): a plain HTTP server on 127.0.0.1 that answers
 // the paths the game posts to under /mstk/index.php/Admin/index/ (plus /mstk/icon.png) in exactly the
 // formats its On...Arrived handlers parse. Upgrade tables, game parameters, starting balances,
-// exchange codes and banned MachineIDs come from data.json beside the program; players live in memory.
+// exchange codes and banned MachineIDs come from data.json beside the program, the icon is the blank
+// icon.png there (missing art); players live in memory.
 using System;
-using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Globalization;
@@ -57,14 +57,23 @@ namespace GameServer
         {
             string dataPath = args.Length > 1 ? args[1] : Path.Combine(AppContext.BaseDirectory, "data.json");
             LoadData(dataPath);
-            Icon = BlankPng(16, 16);
-            var server = new TcpListener(IPAddress.Loopback, args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 0);
+            Icon = File.ReadAllBytes(Path.Combine(AppContext.BaseDirectory, "icon.png"));
+            int port = args.Length > 0 ? int.Parse(args[0], CultureInfo.InvariantCulture) : 0;
+            if (port == 0)                                // a free port, as the system hands one out
+            {
+                var probe = new TcpListener(IPAddress.Loopback, 0);
+                probe.Start();
+                port = ((IPEndPoint)probe.LocalEndpoint).Port;
+                probe.Stop();
+            }
+            var server = new HttpListener();
+            server.Prefixes.Add("http://127.0.0.1:" + port + "/");
             server.Start();
-            Console.WriteLine("listening on http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port + "/");
+            Console.WriteLine("listening on http://127.0.0.1:" + port + "/");
             while (true)
             {
-                TcpClient client = server.AcceptTcpClient();
-                ThreadPool.QueueUserWorkItem(_ => Serve(client));
+                HttpListenerContext context = server.GetContext();
+                ThreadPool.QueueUserWorkItem(_ => Serve(context));
             }
         }
 
@@ -97,100 +106,33 @@ namespace GameServer
             return Convert.ToBase64String(ms.ToArray());
         }
 
-        // One request a connection (answered with Connection: close): request line, headers, then a
-        // body by Content-Length or chunked; fields from the query and the urlencoded form body.
-        static void Serve(TcpClient client)
+        // Fields from the query and the urlencoded form body.
+        static void Serve(HttpListenerContext context)
         {
-            using (client)
-            using (var s = new BufferedStream(client.GetStream()))
+            try
             {
-                try
+                string body = new StreamReader(context.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                string path = context.Request.Url.AbsolutePath;
+                NameValueCollection f = HttpUtility.ParseQueryString(context.Request.Url.Query);
+                NameValueCollection form = HttpUtility.ParseQueryString(body);
+                foreach (string k in form.AllKeys) if (k != null) f[k] = form[k];
+                Console.WriteLine(context.Request.HttpMethod + " " + path + string.Concat(f.AllKeys.Select(k => " " + k + "=" + f[k])));
+
+                byte[] answer;
+                if (path == "/mstk/icon.png") { answer = Icon; context.Response.ContentType = "image/png"; }
+                else
                 {
-                    client.ReceiveTimeout = client.SendTimeout = 10000;
-                    string[] lines = ReadHead(s).Split('\n').Select(l => l.TrimEnd('\r')).ToArray();
-                    string[] start = lines[0].Split(' ');
-                    if (start.Length < 2) return;
-                    var headers = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-                    foreach (string l in lines.Skip(1))
-                        if (l.IndexOf(':') > 0) headers[l.Substring(0, l.IndexOf(':')).Trim()] = l.Substring(l.IndexOf(':') + 1).Trim();
-                    if (headers.TryGetValue("Expect", out string ex) && ex.Equals("100-continue", StringComparison.OrdinalIgnoreCase))
-                        Send(s, "HTTP/1.1 100 Continue\r\n\r\n", new byte[0]);
-                    string body = Encoding.UTF8.GetString(ReadBody(s, headers));
-                    string target = start[1].StartsWith("http", StringComparison.OrdinalIgnoreCase) ? new Uri(start[1]).PathAndQuery : start[1];
-                    int q = target.IndexOf('?');
-                    string path = Uri.UnescapeDataString(q < 0 ? target : target.Substring(0, q));
-                    NameValueCollection f = HttpUtility.ParseQueryString(q < 0 ? "" : target.Substring(q + 1));
-                    NameValueCollection form = HttpUtility.ParseQueryString(body);
-                    foreach (string k in form.AllKeys) if (k != null) f[k] = form[k];
-                    Console.WriteLine(start[0] + " " + path + string.Concat(f.AllKeys.Select(k => " " + k + "=" + f[k])));
-
-                    int status = 200;
-                    string type = "text/plain; charset=utf-8";
-                    byte[] answer;
-                    if (path == "/mstk/icon.png") { answer = Icon; type = "image/png"; }
-                    else
-                    {
-                        string text = path.StartsWith(ApiPrefix, StringComparison.Ordinal)
-                            ? Answer(path.Substring(ApiPrefix.Length).TrimEnd('/'), f) : null;
-                        if (text == null) { status = 404; text = "not found"; }
-                        answer = Encoding.UTF8.GetBytes(text);
-                    }
-                    Send(s, "HTTP/1.1 " + status + (status == 200 ? " OK" : " Not Found") + "\r\nContent-Type: " + type +
-                        "\r\nContent-Length: " + answer.Length + "\r\nConnection: close\r\n\r\n", answer);
+                    string text = path.StartsWith(ApiPrefix, StringComparison.Ordinal)
+                        ? Answer(path.Substring(ApiPrefix.Length).TrimEnd('/'), f) : null;
+                    if (text == null) { context.Response.StatusCode = 404; text = "not found"; }
+                    context.Response.ContentType = "text/plain; charset=utf-8";
+                    answer = Encoding.UTF8.GetBytes(text);
                 }
-                catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+                context.Response.ContentLength64 = answer.Length;
+                context.Response.OutputStream.Write(answer);
             }
-        }
-
-        static void Send(Stream s, string head, byte[] body)
-        {
-            s.Write(Encoding.ASCII.GetBytes(head));
-            s.Write(body);
-            s.Flush();
-        }
-
-        static string ReadHead(Stream s)
-        {
-            var sb = new StringBuilder();
-            int lineLength = 0;
-            for (int b; sb.Length < 65536 && (b = s.ReadByte()) >= 0;)
-            {
-                sb.Append((char)b);
-                if (b == '\n') { if (lineLength == 0) break; lineLength = 0; }   // an empty line ends the head
-                else if (b != '\r') lineLength++;
-            }
-            return sb.ToString().Trim();
-        }
-
-        static byte[] ReadBody(Stream s, Dictionary<string, string> headers)
-        {
-            var ms = new MemoryStream();
-            if (headers.TryGetValue("Content-Length", out string len))
-                Copy(s, ms, long.Parse(len, CultureInfo.InvariantCulture));
-            else if (headers.TryGetValue("Transfer-Encoding", out string te) && te.Contains("chunked", StringComparison.OrdinalIgnoreCase))
-            {
-                long size;
-                while ((size = Convert.ToInt64(ReadLine(s).Split(';')[0].Trim(), 16)) > 0)
-                {
-                    Copy(s, ms, size);
-                    ReadLine(s);
-                }
-                while (ReadLine(s).Length > 0) { }              // trailer, up to the empty line
-            }
-            return ms.ToArray();
-        }
-
-        static void Copy(Stream s, Stream to, long count)
-        {
-            var buf = new byte[8192];
-            for (int n; count > 0 && (n = s.Read(buf, 0, (int)Math.Min(buf.Length, count))) > 0; count -= n) to.Write(buf, 0, n);
-        }
-
-        static string ReadLine(Stream s)
-        {
-            var sb = new StringBuilder();
-            for (int b; (b = s.ReadByte()) >= 0 && b != '\n';) sb.Append((char)b);
-            return sb.ToString().TrimEnd('\r');
+            catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+            finally { context.Response.Close(); }
         }
 
         static string Answer(string name, NameValueCollection f)
@@ -318,40 +260,5 @@ namespace GameServer
         static string Clean(string s) => s.Replace('&', '_').Replace(',', '_');
 
         static string Stamp(DateTime t) => t.Year + "-" + t.Month + "-" + t.Day + " " + t.Hour + ":" + t.Minute + ":" + t.Second;
-
-        // A transparent w x h RGBA PNG, built by hand (signature, IHDR, zlib IDAT, IEND).
-        static byte[] BlankPng(int w, int h)
-        {
-            var idat = new MemoryStream();
-            using (var z = new ZLibStream(idat, CompressionLevel.Optimal, true))
-                z.Write(new byte[(w * 4 + 1) * h]);       // each row: filter 0, then zero pixels
-            var ihdr = new byte[13];
-            BinaryPrimitives.WriteInt32BigEndian(ihdr, w);
-            BinaryPrimitives.WriteInt32BigEndian(ihdr.AsSpan(4), h);
-            ihdr[8] = 8; ihdr[9] = 6;                     // 8 bits, RGBA
-            var png = new MemoryStream();
-            png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-            Chunk(png, "IHDR", ihdr);
-            Chunk(png, "IDAT", idat.ToArray());
-            Chunk(png, "IEND", new byte[0]);
-            return png.ToArray();
-        }
-
-        static void Chunk(Stream s, string type, byte[] data)
-        {
-            var len = new byte[4];
-            BinaryPrimitives.WriteInt32BigEndian(len, data.Length);
-            s.Write(len);
-            byte[] td = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
-            s.Write(td);
-            uint crc = 0xFFFFFFFF;
-            foreach (byte b in td)
-            {
-                crc ^= b;
-                for (int i = 0; i < 8; i++) crc = (crc & 1) != 0 ? 0xEDB88320 ^ (crc >> 1) : crc >> 1;
-            }
-            BinaryPrimitives.WriteUInt32BigEndian(len, ~crc);
-            s.Write(len);
-        }
     }
 }

@@ -119,8 +119,6 @@ namespace UnityEngine
     {
         public static void LoadLevel(string name) => Engine.RequestLoad(name);
 
-        public static string loadedLevelName => Host.LoadedLevelName;
-
         // GAME_DATA_PATH, else ~/.spaceflight-data; created when missing.
         public static string persistentDataPath
         {

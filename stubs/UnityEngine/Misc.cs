@@ -59,10 +59,8 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1f;
-        bool playing;
 
-        public bool isPlaying => playing;
-        public void Play() => playing = clip != null;
+        public void Play() { }              // nothing is heard
     }
 
     public class ParticleSystem : Component
@@ -79,9 +77,7 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
         public float distance { get; internal set; }
-        public Transform transform => collider?.transform;
     }
 
     public static class Physics
@@ -111,7 +107,7 @@ namespace UnityEngine
                 float enter = along - (float)Math.Sqrt(r2 - perp2);
                 if (enter > distance || (found && enter >= hitInfo.distance))
                     continue;
-                hitInfo = new RaycastHit { collider = c, distance = enter, point = origin + dir * enter };
+                hitInfo = new RaycastHit { collider = c, distance = enter };
                 found = true;
             }
             return found;

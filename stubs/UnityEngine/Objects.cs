@@ -214,7 +214,6 @@ namespace UnityEngine
             invokes.Add(new Pending { method = methodName, due = Time.time + Math.Max(time, 0f), rate = rate });
         }
 
-        public void CancelInvoke() => invokes.Clear();
         public void CancelInvoke(string methodName) => invokes.RemoveAll(p => p.method == methodName);
     }
 

@@ -29,8 +29,6 @@ namespace UnityEngine
             set => localRotation = parentT == null ? value : Quaternion.Inverse(parentT.rotation) * value;
         }
 
-        public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-
         public Vector3 lossyScale
         {
             get => parentT == null ? localScl : Vector3.Scale(parentT.lossyScale, localScl);

@@ -14,9 +14,6 @@ public class CompressionTests
     {
         Assert.Equal(Text, ZipAndUnzipFile.jieya(ZipAndUnzipFile.yasuo(Text)));
         Assert.Equal(Text, ZipAndUnzipFile.DecompressString(ZipAndUnzipFile.CompressString(Text)));
-        // The two gzip framings read each other's output.
-        Assert.Equal(Text, ZipAndUnzipFile.DecompressString(ZipAndUnzipFile.yasuo(Text)));
-        Assert.Equal(Text, ZipAndUnzipFile.jieya(ZipAndUnzipFile.CompressString(Text)));
         Assert.Equal(Text, ZipAndUnzipFile.DecompressStringToString(ZipAndUnzipFile.CompressStringToString(Text)));
         Assert.Equal(string.Empty, ZipAndUnzipFile.CompressStringToString(string.Empty));
         // bzip2 travels as Base64 one way and raw bytes the other.

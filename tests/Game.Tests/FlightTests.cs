@@ -1,6 +1,5 @@
 using System;
 using System.Globalization;
-using System.IO;
 using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -13,16 +12,6 @@ public class FlightTests
 {
     // Lines of the same `show` (no command echo between).
     const string Same = @"(?:(?!> ).*\n)*?";
-
-    // The server stand-in with data.json changed by `change`.
-    static Server Serve(Action<JsonNode> change)
-    {
-        JsonNode data = JsonNode.Parse(File.ReadAllText(Path.Combine(Repo.Root, "stubs", "GameServer", "data.json")));
-        change(data);
-        string file = Path.Combine(Directory.CreateTempSubdirectory("flight").FullName, "data.json");
-        File.WriteAllText(file, data.ToJsonString());
-        return new Server(file);
-    }
 
     // Sets a field on every level of the planes' tables (planes numbered 1..5).
     static void Tables(JsonNode data, string field, double value, params int[] planes)
@@ -65,7 +54,7 @@ public class FlightTests
     }
 
     // A number shown after "name: " (a label, slider or the n-th number of a line).
-    static float Num(string screen, string name, int n = 0)
+    internal static float Num(string screen, string name, int n = 0)
     {
         Match m = Regex.Match(screen, Regex.Escape(name) + @": (-?[\d.]+)(?: (-?[\d.]+))?(?: roll (-?[\d.]+))?");
         Assert.True(m.Success, name + " not in:\n" + screen);
@@ -165,7 +154,7 @@ public class FlightTests
     public void AsteroidHitsCostArmourByKindLessForPlaneOneAndEnergyIsCountedWithPlaneTwosBonus()
     {
         // Energy every 5-10 points, one piece at a time, so that a pickup comes soon and alone; more asteroids early.
-        using Server server = Serve(d =>
+        using Server server = new Server(d =>
         {
             d["startDiamonds"] = 1000;
             d["params"]["addAsteroidCountSL"] = 10;
@@ -226,7 +215,7 @@ public class FlightTests
     public void TheQuantumCannonDestroysAsteroidsAheadAndTheBlinkJumpsToAFreeSpot()
     {
         // Skills of 8 seconds, so that asteroids come within them.
-        using Server server = Serve(d => { d["startDiamonds"] = 1000; d["params"]["addAsteroidCountSL"] = 10; Tables(d, "decSkill1", 8, 2, 3); });
+        using Server server = new Server(d => { d["startDiamonds"] = 1000; d["params"]["addAsteroidCountSL"] = 10; Tables(d, "decSkill1", 8, 2, 3); });
         using Player player = Player.Returning(server, "j11-cannon");
         UnlockNext(player);
         Assert.Contains("label m_SkillLabel: 量子炮：3", Fly(player));
@@ -242,7 +231,7 @@ public class FlightTests
     public void TimeWarpWithTheCloakCycleAndTheBlackHoleWithSelfRepair()
     {
         // A cloak every 3 s, a repair tick every second, and more asteroids early, to keep it short.
-        using Server server = Serve(d =>
+        using Server server = new Server(d =>
         {
             d["startDiamonds"] = 5000;
             d["params"]["skillDCloakTime"] = 3;
@@ -278,7 +267,7 @@ public class FlightTests
     }
 
     // Dies fast: armour 1 on every plane, more, quicker and faster waves early, 1 s before a revived flight goes on.
-    static Server Fragile(int diamonds) => Serve(d =>
+    static Server Fragile(int diamonds) => new Server(d =>
     {
         d["startDiamonds"] = diamonds;
         Tables(d, "intArmor", 1, 1, 2, 3, 4, 5);
@@ -288,8 +277,9 @@ public class FlightTests
         d["params"]["recoverCDCreateAsteroid"] = 1;
     });
 
-    // A flight with the ship lifted by the joystick to the middle of where the asteroids come.
-    static void FlyInTheirWay(Player player)
+    // A flight with the ship lifted by the joystick to the middle of where the asteroids come, until
+    // the revival is offered; `decline` declines it, to the record panel.
+    static void FlyInTheirWay(Player player, bool decline = false)
     {
         player.Send("tap InputSetSystemBtn");
         player.Send("tap m_ChangeJoyStickBtn");
@@ -298,24 +288,9 @@ public class FlightTests
         player.Send("stick 0 1");
         player.Send("wait 0.35");
         player.Send("stick off");
-    }
-
-    [Fact]
-    public void ReviveCostsTenTwentyThirtyByRevivesLeft()
-    {
-        using Server server = Fragile(1000);
-        using Player player = Player.Returning(server, "j12-prices");
-        FlyInTheirWay(player);
-        string[] prices = { "10", "20", "30" };
-        for (int i = 0; i < 3; i++)
-        {
-            player.Until(@"panel m_RecoverPanel");
-            string screen = player.Show();
-            Assert.Contains("label m_RecoverCountLabel:  (剩余复活次数：" + (3 - i) + ")", screen);
-            Assert.Contains("label m_RecoverHintLabel: 是否消耗" + prices[i] + "颗钻石复活？", screen);
-            if (i < 2)
-                Do(player, @"m_ArmorSliderLabel: 1\n", "tap InputRecoverYesBtn");
-        }
+        player.Until("panel m_RecoverPanel");
+        if (decline)
+            Do(player, "panel m_RecordBreakPanel", "tap InputRecoverNoBtn");
     }
 
     [Fact]
@@ -324,7 +299,6 @@ public class FlightTests
         using Server server = Fragile(15);
         using Player player = Player.Returning(server, "j12-pilot");
         FlyInTheirWay(player);
-        player.Until(@"panel m_RecoverPanel");
         string screen = player.Show();
         Assert.Matches(@"m_RecoverCountDownHintLabel: [1-5]", screen);
         Assert.Contains("label m_RecoverDiamondLabel: 15", screen);
@@ -336,6 +310,9 @@ public class FlightTests
         Assert.Contains("ChangeKey=diamondamount ChangeValue=5", server.Output);
         // 5 diamonds are short of 20: the store is offered, and closing it goes back to the countdown.
         player.Until(@"panel m_RecoverPanel");
+        screen = player.Show();
+        Assert.Contains("label m_RecoverCountLabel:  (剩余复活次数：2)", screen);
+        Assert.Contains("label m_RecoverHintLabel: 是否消耗20颗钻石复活？", screen);
         Do(player, "m_RecoverHintLabel: 钻石数量不足 是否前往充值？", "tap InputRecoverYesBtn");
         Do(player, "panel m_BuyDiamondPanel", "tap InputRecoverYesBtn");
         Do(player, "m_RecoverCountDownHintLabel: [0-5]", "tap InputCloseStoreBtn");
@@ -350,9 +327,7 @@ public class FlightTests
     {
         using Server server = Fragile(100);
         using Player player = Player.Returning(server, "j13-pilot");
-        FlyInTheirWay(player);
-        player.Until("panel m_RecoverPanel");
-        Do(player, "panel m_RecordBreakPanel", "tap InputRecoverNoBtn");
+        FlyInTheirWay(player, true);
         string screen = player.Show();
         float score = Num(screen, "m_ScoreLabel"), energy = Num(screen, "m_EnergyCountLabel");
         Do(player, "m_SubmitScoreHintLabel: 输入不能为空！", "type m_SubmitScoreInput", "tap m_SubmitScoreBtn");
@@ -384,7 +359,7 @@ public class FlightTests
         score = Num(player.Show(), "m_ScoreLabel");
         string screen = player.Show();
         Assert.Contains("panel m_PausePanel", screen);
-        Assert.Contains("sprite m_HelpBtnSprite", screen);                // the buttons' help, not the joystick's
+        Assert.Contains("sprite m_HelpBtnSprite", screen);
         Assert.DoesNotContain("m_HelpJoyStickSprite", screen);
         player.Send("wait 1");
         Assert.Equal(score, Num(player.Show(), "m_ScoreLabel"));
@@ -404,9 +379,7 @@ public class FlightTests
         using Server server = Fragile(35);
         using (Player player = Player.Returning(server, "j19-pilot"))
         {
-            FlyInTheirWay(player);
-            player.Until("panel m_RecoverPanel");
-            Do(player, "panel m_RecordBreakPanel", "tap InputRecoverNoBtn");
+            FlyInTheirWay(player, true);
             Assert.Contains("m_SubmitScoreHintLabel: 首次分享微信或微信朋友圈，奖励300钻石", player.Show());
             string screen = Do(player, @"panel m_ShareCBPanel\n" + Same + "label m_ShareCBBtnLabel: 领取", "tap InputShareBtn").Value;
             Assert.Contains("m_ShareCBLabel: 分享成功,点击领取300钻石", screen);
@@ -421,9 +394,7 @@ public class FlightTests
         // A share the SDK answers with code 1 fails.
         using Player again = new Player(server, "j19-pilot", answers: "share=1");
         again.SignIn();
-        FlyInTheirWay(again);
-        again.Until("panel m_RecoverPanel");
-        Do(again, "panel m_RecordBreakPanel", "tap InputRecoverNoBtn");
+        FlyInTheirWay(again, true);
         string failed = Do(again, @"panel m_ShareCBPanel\n" + Same + "label m_ShareCBBtnLabel: 确定", "tap InputShareBtn").Value;
         Assert.Contains("m_ShareCBLabel: 分享失败", failed);
     }

@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using System.Threading;
 
@@ -88,10 +89,19 @@ public class Server : ConsoleProcess
 {
     public readonly string Url;
 
-    // dataFile: another data file for the server stand-in (written by the test under its temp dir).
-    public Server(string dataFile = null) : base(Repo.Output("stubs/GameServer", "GameServer.dll"), dataFile == null ? "0" : "0 \"" + dataFile + "\"")
+    // With `change`, the server stand-in reads a copy of its data.json (under a temp dir) that `change` made.
+    public Server(Action<JsonNode> change = null) : base(Repo.Output("stubs/GameServer", "GameServer.dll"), change == null ? "0" : "0 \"" + Data(change) + "\"")
     {
         Url = WaitFor(@"listening on (http://127\.0\.0\.1:\d+)/").Groups[1].Value;
+    }
+
+    static string Data(Action<JsonNode> change)
+    {
+        JsonNode data = JsonNode.Parse(File.ReadAllText(Path.Combine(Repo.Root, "stubs", "GameServer", "data.json")));
+        change(data);
+        string file = Path.Combine(Directory.CreateTempSubdirectory("server").FullName, "data.json");
+        File.WriteAllText(file, data.ToJsonString());
+        return file;
     }
 }
 

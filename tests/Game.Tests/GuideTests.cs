@@ -1,4 +1,3 @@
-using System.Text.RegularExpressions;
 using Xunit;
 
 // J20: the novice guide of a new player, from StartScene's welcome through the flight tutorial and
@@ -68,9 +67,9 @@ public class GuideTests
         Assert.DoesNotContain("[error]", player.Output);
         // Continue after the tutorial goes on at its pace (5 points a second), not on top of it.
         player.Until("button m_PauseBtn: on", "tap m_PauseBtn", "tap InputContinueBtn");
-        int score = int.Parse(Regex.Match(player.Show(), @"m_ScoreLabel: (\d+)").Groups[1].Value);
+        float score = FlightTests.Num(player.Show(), "m_ScoreLabel");
         player.Send("wait 2");
-        Assert.InRange(int.Parse(Regex.Match(player.Show(), @"m_ScoreLabel: (\d+)").Groups[1].Value) - score, 5, 15);
+        Assert.InRange(FlightTests.Num(player.Show(), "m_ScoreLabel") - score, 5, 15);
 
         // StartScene, plan 1: to the upgrade.
         player.Until(@"m_UpgradeBtn\(Clone\): on", "tap m_PauseBtn", "tap InputGBHomeBtn");

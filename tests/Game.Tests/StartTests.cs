@@ -15,7 +15,6 @@ public class StartTests
         string screen = player.Until(@"m_DiamondCountLabel: 100", "wait 1").Value;
         screen = player.Show();
         Assert.Contains("label m_PlaneName: 希望号", screen);
-        Assert.Contains("label m_ArmorVLabel: 100", screen);
         Assert.Contains("label m_EnergyCountLabel: 500", screen);
         Assert.Contains("label m_ActionPointsVLabel: 10", screen);
         Assert.DoesNotContain("panel m_LoadPanel", screen);

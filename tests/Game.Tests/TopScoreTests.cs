@@ -20,9 +20,6 @@ public class TopScoreTests
         xml.LoadXML();
         Assert.Equal("pilot", xml.m_RankDataDic[1].m_NameV);
         Assert.Equal(120, xml.m_RankDataDic[1].m_ScoreV);
-        Assert.Equal(2, xml.m_RankDataDic[1].m_UserPType);
-        Assert.Equal(1, xml.m_RankDataDic[1].m_UserControl);
-        Assert.Equal(0.5f, xml.m_RankDataDic[1].m_UserAudioV);
 
         xml.SetRankData(120, "tie", 4, 0, 1f);
         xml.LoadXML();

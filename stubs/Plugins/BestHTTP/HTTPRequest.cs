@@ -31,10 +31,7 @@ namespace BestHTTP
             mCallback = callback;
         }
 
-        // Set when the request failed without an answer; the callback then gets a null response.
-        public Exception Exception { get; private set; }
-
-        // A form field; POST, PUT and PATCH send the fields as application/x-www-form-urlencoded.
+        // A form field; POST sends the fields as application/x-www-form-urlencoded.
         public void AddField(string fieldName, string value)
         {
             mFields.Add(new KeyValuePair<string, string>(fieldName, value ?? string.Empty));
@@ -52,22 +49,21 @@ namespace BestHTTP
             HTTPResponse response = null;
             try
             {
-                using (HttpRequestMessage message = new HttpRequestMessage(ToHttpMethod(mMethod), mUri))
+                using (HttpRequestMessage message = new HttpRequestMessage(mMethod == HTTPMethods.Post ? HttpMethod.Post : HttpMethod.Get, mUri))
                 {
-                    if (mMethod == HTTPMethods.Post || mMethod == HTTPMethods.Put || mMethod == HTTPMethods.Patch)
+                    if (mMethod == HTTPMethods.Post)
                     {
                         message.Content = new FormUrlEncodedContent(mFields);
                     }
                     using (HttpResponseMessage answer = await Client.SendAsync(message).ConfigureAwait(false))
                     {
                         byte[] data = await answer.Content.ReadAsByteArrayAsync().ConfigureAwait(false);
-                        response = new HTTPResponse((int)answer.StatusCode, data);
+                        response = new HTTPResponse(data);
                     }
                 }
             }
             catch (Exception e)
             {
-                Exception = e;
                 Debug.Log("BestHTTP: " + mMethod + " " + mUri + " failed: " + e.Message);
             }
             Host.Post(() =>
@@ -75,39 +71,18 @@ namespace BestHTTP
                 if (mCallback != null) mCallback(this, response);
             });
         }
-
-        private static HttpMethod ToHttpMethod(HTTPMethods method)
-        {
-            switch (method)
-            {
-                case HTTPMethods.Head: return HttpMethod.Head;
-                case HTTPMethods.Post: return HttpMethod.Post;
-                case HTTPMethods.Put: return HttpMethod.Put;
-                case HTTPMethods.Delete: return HttpMethod.Delete;
-                case HTTPMethods.Patch: return HttpMethod.Patch;
-                default: return HttpMethod.Get;
-            }
-        }
     }
 
     public sealed class HTTPResponse
     {
         private string mText;
 
-        public HTTPResponse(int statusCode, byte[] data)
+        public HTTPResponse(byte[] data)
         {
-            StatusCode = statusCode;
             Data = data ?? new byte[0];
         }
 
-        public int StatusCode { get; }
-
         public byte[] Data { get; }
-
-        public bool IsSuccess
-        {
-            get { return (StatusCode >= 200 && StatusCode < 300) || StatusCode == 304; }
-        }
 
         // The body read as UTF-8 text.
         public string DataAsText
