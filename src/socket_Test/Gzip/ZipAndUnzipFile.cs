@@ -44,6 +44,8 @@ namespace socket_Test.Gzip
                 byte[] buffer = new byte[fileStream.Length];
                 fileStream.Read(buffer, 0, (int)fileStream.Length);
                 gZipOutputStream.Write(buffer, 0, buffer.Length);
+                gZipOutputStream.Finish();
+                fileStream2.Position = 0;
                 byte[] buffer1 = new byte[(int)fileStream2.Length];
                 fileStream2.Read(buffer1, 0, (int)fileStream2.Length);
                 dee = buffer1;
@@ -140,7 +142,9 @@ namespace socket_Test.Gzip
             ZipOutputStream zipOutputStream = new ZipOutputStream(memoryStream);
             try
             {
+                zipOutputStream.PutNextEntry(new ZipEntry("param"));
                 zipOutputStream.Write(buffer, 0, buffer.Length);
+                zipOutputStream.Finish();
                 result = Convert.ToBase64String(memoryStream.ToArray());
             }
             catch (Exception exception)
@@ -170,6 +174,7 @@ namespace socket_Test.Gzip
             StreamReader streamReader = new StreamReader(zipInputStream, System.Text.Encoding.UTF8);
             try
             {
+                zipInputStream.GetNextEntry();
                 result = streamReader.ReadToEnd();
             }
             catch(Exception ex)
@@ -287,7 +292,8 @@ namespace socket_Test.Gzip
                     originalFileStream.Position = 0;
                     using (var decompressionStream = new System.IO.Compression.GZipStream(originalFileStream, System.IO.Compression.CompressionMode.Decompress))
                     {
-                        decompressionStream.Read(By, 0, By.Length);
+                        int read = 0, count;
+                        while (read < By.Length && (count = decompressionStream.Read(By, read, By.Length - read)) > 0) read += count;
                         return System.Text.Encoding.UTF8.GetString(By);
                     }
                 }
@@ -338,17 +344,15 @@ namespace socket_Test.Gzip
         {
             string result = string.Empty;
             byte[] buffer = System.Text.Encoding.UTF8.GetBytes(param);
-            MemoryStream inMS = new MemoryStream(buffer, true);
+            MemoryStream inMS = new MemoryStream();
             DeflaterOutputStream deflaterOutputStream = new DeflaterOutputStream(inMS);
             try
             {
                 byte[] zipData = new byte[(int)deflaterOutputStream.Length];
                 deflaterOutputStream.Write(buffer, 0, buffer.Length);
-                byte[] data = new byte[inMS.Length];
-                inMS.Read(data, 0, data.Length);
-                Stream outStream = new MemoryStream(data);
-                StreamReader streamReader = new StreamReader(outStream, System.Text.Encoding.UTF8);
-                result = streamReader.ReadToEnd();
+                deflaterOutputStream.Finish();
+                byte[] data = inMS.ToArray();
+                result = Convert.ToBase64String(data);
                 return result;
             }
             catch (Exception)
