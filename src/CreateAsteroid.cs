@@ -110,10 +110,9 @@ public class CreateAsteroid : MonoBehaviour {
 
 			m_RecordCreateCount = m_CreateCount;
 			m_CreateCount = (int)((_Speed / m_MoveSpeed) * m_CreateCount);
-			// Truncation can give 0 (for example 5/10 × 1 → 0), and then the count becomes 3, not
-			// 1.
+			// Truncation can give 0 (for example 5/10 × 1 → 0), and then the count stays at 1.
 			if (m_CreateCount == 0) {
-				m_CreateCount = 3;
+				m_CreateCount = 1;
 			}
 
 			CloseCreateAsteroid();

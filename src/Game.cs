@@ -243,7 +243,7 @@ public class Game : MonoBehaviour {
 		
 		if(Globe.Game_Score_Show >= Globe.Game_Add_Scoring_Speed_Score_Limit && Globe.Game_Scoring_Speed >= 0.15f){
 			Globe.Game_Scoring_Speed -= 0.01f;
-			Globe.Game_Add_Scoring_Speed_Score_Limit += Globe.Game_Add_Scoring_Speed_Score_Limit;
+			Globe.Game_Add_Scoring_Speed_Score_Limit += Globe.Game_Param_Server.m_addScoringSpeedSL;
 			CloseScoring();
 			OpenScoring();
 		}
@@ -373,7 +373,7 @@ public class Game : MonoBehaviour {
 		
 		LoadCanNotDoAny(true);
 		
-		if (!Directory.Exists(Application.persistentDataPath.ToString()+"/ICON")){		//在Sd卡下创建文件，用于存储游戏中的图片
+		if (!File.Exists(Application.persistentDataPath.ToString()+"/ICON/icon.png")){		//在Sd卡下创建文件，用于存储游戏中的图片
 			Directory.CreateDirectory(Application.persistentDataPath.ToString()+"/ICON/");
 			BestHTTP.HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Down_ICON), OnDownIconArrived);
 			request.Send();
@@ -391,6 +391,9 @@ public class Game : MonoBehaviour {
 	}
 	
 	void OnDownIconArrived(HTTPRequest req, HTTPResponse resp){
+		if(resp == null){
+			return;
+		}
 		File.WriteAllBytes(Application.persistentDataPath.ToString()+"/ICON/icon.png",resp.Data);		//把开发商图标先下载下来储存在手机里
 	}
 	
@@ -447,6 +450,9 @@ public class Game : MonoBehaviour {
 		string PSkill = string.Empty;								//初始化飞机的被动技能
 		string Name = string.Empty;									//初始化飞机名字
 		string Author = string.Empty;								//初始化飞机作者
+		
+		Globe.Game_Upgrade_Plane_Data_Dic.Clear();					//再次加载时先清空，避免重复添加
+		Globe.Game_Plane_Fixation_Data_List.Clear();
 		
 		//解析飞机强化值
 		for(int i=0;i<5;i++){
@@ -594,6 +600,11 @@ public class Game : MonoBehaviour {
 	
 	private void OnLoadRankDataArrived(HTTPRequest req, HTTPResponse resp) {
 		
+		if(resp == null){												//请求失败，保留原排行榜
+			LoadCanNotDoAny(false);
+			return;
+		}
+		
 		Globe.Game_Rank_Data.Clear();
 		
 		string data = resp.DataAsText;									//从数据库获取字符串		
@@ -662,7 +673,7 @@ public class Game : MonoBehaviour {
 		DateTime ClientTime = DateTime.Now;		//获取客户端时间
 		
 		//若果跨月或跨日，则体力值归满
-		if(ClientTime.Month > Globe.Game_Action_Points_Server_Time.Month || ClientTime.Day > Globe.Game_Action_Points_Server_Time.Day){		//时间大于服务器端的时间，则更新数据库数据（在体力条件恢复体力情况下）
+		if(ClientTime.Month != Globe.Game_Action_Points_Server_Time.Month || ClientTime.Day > Globe.Game_Action_Points_Server_Time.Day){		//时间大于服务器端的时间，则更新数据库数据（在体力条件恢复体力情况下）
 			Globe.Game_Action_Points_Show = 10;
 			Globe.Game_Action_Points = 10 + Globe.Game_Crypt;
 		}

@@ -821,7 +821,7 @@ public class NGUIEvent : MonoBehaviour {
     {
         m_Game.LoadCanNotDoAny(false);
 
-        string text = resp.DataAsText;
+        string text = resp == null ? "null" : resp.DataAsText;
 
         if (text.Equals("null"))//兑换码不存在
         {
@@ -840,6 +840,11 @@ public class NGUIEvent : MonoBehaviour {
         }
 
         string[] strs = text.Split('&');
+        if (strs.Length < 3)
+        {
+            m_ExchangeCodeHintLabel.text = "兑换码错误,请重新输入";
+            return;
+        }
 
         Globe.Game_Energy_Count += int.Parse(strs[0]);
         Globe.Game_Energy_Count_Show += int.Parse(strs[0]);
@@ -1527,7 +1532,6 @@ public class NGUIEvent : MonoBehaviour {
         string name = m_SubmitScoreInput.value;
         char[] chars = name.ToCharArray();
         bool isInvaild = false;
-        Globe.Game_Local_Top_Score_Name = name;
 
         foreach (char c in chars)
         {
@@ -1542,6 +1546,7 @@ public class NGUIEvent : MonoBehaviour {
             m_SubmitScoreHintLabel.text = "非法字符!请重新输入.";
             return;
         }
+        Globe.Game_Local_Top_Score_Name = name;
 
         if (name == string.Empty)//输入为空
         {
@@ -1575,7 +1580,7 @@ public class NGUIEvent : MonoBehaviour {
 
     public void OnSubmitScoreArrived(HTTPRequest req, HTTPResponse resp)
     {
-        string str = resp.DataAsText;
+        string str = resp == null ? "-1" : resp.DataAsText;
 
         bool state = str == "-1" ? false : true;
 
@@ -1822,6 +1827,11 @@ public class NGUIEvent : MonoBehaviour {
     {
         m_Game.LoadCanNotDoAny(false);
 
+        if (resp == null)//请求失败，不发放奖励
+        {
+            CloseShareCBPanel();
+            return;
+        }
         Globe.Game_Diamond_Count += 300;
         Globe.Game_Diamond_Count_Show += 300;
 

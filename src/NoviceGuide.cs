@@ -217,8 +217,8 @@ public class NoviceGuide : MonoBehaviour {
 
 			if (m_Step == 9) {
 				// If the asteroid reaches collision range, the tutorial removes it itself and
-				// moves on to step 10 without damage.
-				if (m_AsteroidList[0].transform.position.z <= m_Plane.transform.position.z + Globe.Game_Collision_Asteroid) {
+				// moves on to step 10 without damage; one the skill destroyed moves on too.
+				if (m_AsteroidList[0] == null || m_AsteroidList[0].transform.position.z <= m_Plane.transform.position.z + Globe.Game_Collision_Asteroid) {
 					m_Step = 10;
 					Destroy(m_AsteroidList[0]);
 					// The slot is nulled rather than removed, so indices 1 and 2 keep their
@@ -411,7 +411,7 @@ public class NoviceGuide : MonoBehaviour {
 		m_ConfirmUgBtn.SetActive(false);
 		m_ConfirmUgBtn.transform.parent = m_NoviceGuidePanel.transform;
 		m_ConfirmUgBtn.SetActive(true);
-		m_Arrow.transform.localRotation = new Quaternion(0, 0, 0, 0);
+		m_Arrow.transform.localRotation = Quaternion.identity;
 		m_Arrow.transform.position = new Vector3(m_ConfirmUgBtn.transform.position.x - 0.1f, m_ConfirmUgBtn.transform.position.y + 0.3f, m_ConfirmUgBtn.transform.position.z);
 		m_ArrowStartPos = m_Arrow.transform.localPosition;
 	}

@@ -66,12 +66,13 @@ public class PlaneControl : MonoBehaviour {
 		Globe.Game_Sate = GCombatSate.FIGHT;
 	}
 	void Start () {
-		// A negative index falls back to the first ship model. Later lookups in Start still use
-		// the raw index into Game_Plane_Data_List.
+		// A negative index falls back to the first ship, for the model and for every later lookup
+		// into Game_Plane_Data_List.
 		if (Globe.list_currentIndex >= 0) {
 			m_PlaneObj[Globe.list_currentIndex].SetActive(true);
 		} else {
 			m_PlaneObj[0].SetActive(true);
+			Globe.list_currentIndex = 0;
 		}
 
 		//限制飞行器移动距离
@@ -566,10 +567,10 @@ public class PlaneControl : MonoBehaviour {
 		}
 
 		int _mCount = _mList.Count;
-		// The int Random.Range excludes its upper bound, so the last free point is never picked.
-		// With an empty list the index lookup throws.
-		int _mIndex = Random.Range(0, _mCount - 1);
-		PlaneFlashMove(_mList[_mIndex]);
+		// The int Random.Range excludes its upper bound, so any free point can be picked. With no
+		// free point the ship stays where it is.
+		int _mIndex = Random.Range(0, _mCount);
+		PlaneFlashMove(_mCount > 0 ? _mList[_mIndex] : transform.position);
 
 		_mList.Clear();
 	}
@@ -643,6 +644,7 @@ public class PlaneControl : MonoBehaviour {
 				if (Globe.Game_Plane_Own_Armor < _maxArmor) {
 					float v = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 4, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 					Globe.Game_Plane_Own_Armor += v;
+					if (Globe.Game_Plane_Own_Armor > _maxArmor) Globe.Game_Plane_Own_Armor = _maxArmor;
 					GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateArmorSlider();
 
 				}

@@ -266,6 +266,23 @@ public class FlightTests
         Assert.True(repaired, "repaired");
     }
 
+    [Fact]
+    public void ATimeWarpThatRoundsTheWaveToNoAsteroidKeepsOneAWave()
+    {
+        // An 8 s warp from 10 to 9.9: the one asteroid a wave times 0.99 rounds down to none.
+        using Server server = new Server(d => { d["startDiamonds"] = 5000; d["params"]["skillDSlowDownSpeed"] = 9.9; Tables(d, "decSkill1", 8, 4); });
+        using Player player = Player.Returning(server, "j11-warp-wave");
+        for (int i = 0; i < 3; i++)
+            UnlockNext(player);
+        Fly(player);
+        Do(player, @"slider m_SkillCDprogressBar", "tap m_SkillCDBtn");
+        // About 8 fly at once at one a wave (4 from the middle, 2 from each side); three a wave would make about 16.
+        int most = 0;
+        for (int i = 0; i < 20; i++, Thread.Sleep(300))
+            most = Math.Max(most, Asteroids(player.Show()));
+        Assert.InRange(most, 1, 12);
+    }
+
     // Dies fast: armour 1 on every plane, more, quicker and faster waves early, 1 s before a revived flight goes on.
     static Server Fragile(int diamonds) => new Server(d =>
     {
@@ -340,6 +357,16 @@ public class FlightTests
         Do(player, "button InputAgainBtn: on", "tap InputCloseRankBtn");
         Do(player, "button m_StartGameBtn: on", "tap InputAgainBtn");
         Assert.Contains("ChangeKey=energyamount ChangeValue=" + energy, server.Output);
+
+        // With the server gone the score is not recorded: it says so, the ranking shows and nothing stays loading.
+        using Server gone = Fragile(100);
+        using Player offline = Player.Returning(gone, "j13-offline");
+        FlyInTheirWay(offline, true);
+        gone.Dispose();
+        Do(offline, "m_SubmitScoreHintLabel: 数据异常,无法记录本次得分", "type m_SubmitScoreInput Ace2", "tap m_SubmitScoreBtn");
+        offline.Until("panel m_RankPanel");
+        offline.Send("wait 0.5");
+        Assert.DoesNotContain("panel m_LoadPanel", offline.Show());
     }
 
     [Fact]

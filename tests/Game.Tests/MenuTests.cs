@@ -221,6 +221,15 @@ public class MenuTests
         screen = player.Show();
         Assert.Contains("label m_RankRVLabel: 1\nlabel m_RankNVLabel: Bob\nlabel m_RankSVLabel: 300\nlabel m_RankUVLabel: 凤凰号 (#FA2850)", screen);
         Assert.Contains("label m_RankRVLabel(Clone): 2\nlabel m_RankNVLabel(Clone): Alice\nlabel m_RankSVLabel(Clone): 120", screen);
+
+        // With the server gone the ranking keeps its rows and the loading panel goes again.
+        player.Send("tap InputCloseRankBtn");
+        server.Dispose();
+        player.Until("loadDataScore failed", "tap InputRankBtn");
+        player.Send("wait 0.5");
+        screen = player.Show();
+        Assert.Contains("label m_RankNVLabel: Bob", screen);
+        Assert.DoesNotContain("panel m_LoadPanel", screen);
     }
 
     [Fact]
