@@ -41,7 +41,7 @@ public class CreateAsteroid : MonoBehaviour {
 	// Invoke 循环生成流星
 	void InvokeCreateAsteroid() {
 		// Skipped when paused or in any other state. The repeating invoke keeps running.
-		if (Globe.Game_Sate != (int)(Enum_Game_Sate.Game_Scene)) {
+		if (Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START) {
 			return;
 		}
 

@@ -79,7 +79,7 @@ public class FlotageControl : MonoBehaviour {
 	void Update () {
 
         // A game state of -1 freezes every floater, including its off-screen cleanup.
-        if (Globe.Game_Sate == -1)
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE)
             return;
 
         // Passing behind the destroy plane removes the object; the rest of Update still runs this

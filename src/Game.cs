@@ -69,7 +69,7 @@ public class Game : MonoBehaviour {
 	}
 
 	void pauseTime(){
-		if(Globe.Game_Sate == 1){
+		if(Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START){
 			GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().InputPauseBtn();
 		}
 	}
@@ -130,7 +130,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	void Awake(){
-		if(Globe.Game_Sate == 7){
+		if(Globe.Game_Sate == GameEnum.GAME_STATE_INTRODUCTION){
 			AnySdkInit();
 		}
 
@@ -138,7 +138,7 @@ public class Game : MonoBehaviour {
 			InitGame();
 		}
 		
-		if(Globe.Game_Sate == 3 && Globe.Game_Action_Points_Server_Time.Year != 1000){
+		if(Globe.Game_Sate == GameEnum.GAME_STATE_START && Globe.Game_Action_Points_Server_Time.Year != 1000){
 			if(Globe.Game_Action_Points - Globe.Game_Crypt < 10){
 				InitActionPointsTime();
 			}else{
@@ -146,7 +146,7 @@ public class Game : MonoBehaviour {
 			}
 		}
 		
-		if(Globe.Game_Plane_Data_List.Count == 0 && Globe.Game_Sate == 3){		//如果是第一次打开游戏则联网获取数据
+		if(Globe.Game_Plane_Data_List.Count == 0 && Globe.Game_Sate == GameEnum.GAME_STATE_START){		//如果是第一次打开游戏则联网获取数据
 			LoadDadats();
 		}
 		
@@ -156,7 +156,7 @@ public class Game : MonoBehaviour {
 		
 		if(!GameObject.FindGameObjectWithTag("GameBGAudio")){		//产生背景音乐
 			GameObject BGACopy=(GameObject)Instantiate( m_GameBGAudio, new Vector3(0, 0, 0), Quaternion.identity );
-			if(Globe.Game_Sate != 1){
+			if(Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START){
 				BGACopy.GetComponent<AudioSource>().clip = 	m_GameBGStartAudio;
 				BGACopy.GetComponent<AudioSource>().Play();
 			}else{
@@ -165,7 +165,7 @@ public class Game : MonoBehaviour {
 			}
 		}
 		
-		if(Globe.Game_Sate == 1){
+		if(Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START){
 			m_CreateAsteroid = GameObject.FindGameObjectWithTag("CreateAsteroid").GetComponent<CreateAsteroid>(); 		//一次产生陨石			
 			m_BothCreateAsteroidL = GameObject.FindGameObjectWithTag("BothCreateAsteroidL").GetComponent<CreateAsteroid>(); 
 			m_BothCreateAsteroidR = GameObject.FindGameObjectWithTag("BothCreateAsteroidR").GetComponent<CreateAsteroid>(); 
@@ -204,7 +204,7 @@ public class Game : MonoBehaviour {
 	}
 	
 	private void Scoring(){
-		if(Globe.Game_Sate != 1){
+		if(Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START){
 			return;
 		}
 		Globe.Game_Score_Show++;
@@ -251,17 +251,17 @@ public class Game : MonoBehaviour {
 
 	
 	public void GameStart(){
-		Globe.Game_Sate = 1;								// 游戏状态-游戏开始
+		Globe.Game_Sate = GameEnum.GAME_STATE_PLAY_START;								// 游戏状态-游戏开始
 		SetBtnActivat(true);
 	}
 	
 	public void GamePause(){
-		Globe.Game_Sate = -1;								// 游戏状态-暂停
+		Globe.Game_Sate = GameEnum.GAME_STATE_PLAY_PAUSE;								// 游戏状态-暂停
 		SetBtnActivat(false);
 	}
 	
 	public void GameWaitRecover(){
-		Globe.Game_Sate = 2;								// 游戏状态- 等待玩家是否复活
+		Globe.Game_Sate = GameEnum.GAME_STATE_PLAY_RECOVER;								// 游戏状态- 等待玩家是否复活
 		InvokeRepeating("RecoverCountDown",0,1);			//剩余复活时间倒计时
 		GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateRecoverLabel();
 		m_RecoverPanel.active = true;						//打开复活面板预制体
@@ -289,14 +289,14 @@ public class Game : MonoBehaviour {
 	}
 	
 	void GameRecoverCountDown(){
-		Globe.Game_Sate = 1;								// 游戏状态-游戏开始
+		Globe.Game_Sate = GameEnum.GAME_STATE_PLAY_START;								// 游戏状态-游戏开始
 		m_PauseBtn.active = true;
 		m_HelpBtn.active = true;
 		CancelInvoke("GameRecoverCountDown");
 	}
 	
 	public void GameOver(){
-		Globe.Game_Sate = 0;								// 游戏状态-结束
+		Globe.Game_Sate = GameEnum.GAME_STATE_PLAY_OVER;								// 游戏状态-结束
 		SetBtnActivat(false);
 		m_PauseBtn.active = false;							//隐藏暂停按钮预制体
 		m_HelpBtn.active = false;
@@ -784,7 +784,7 @@ public class Game : MonoBehaviour {
 		Globe.Game_Local_Top_Score_Name = XMLScript.getInstance().m_RankDataDic[1].m_NameV;	//初始化数据（每次打开游戏从程序内的XMLScript.cs内获取玩家预存数据）
 		
 		
-		if(Globe.Game_Sate == 3){
+		if(Globe.Game_Sate == GameEnum.GAME_STATE_START){
 			Globe.list_currentIndex = XMLScript.getInstance().m_RankDataDic[1].m_UserPType;									//从本机XML中获取预购飞机类型编号
 		}
 		

@@ -138,7 +138,7 @@ public class NGUIEvent : MonoBehaviour {
 
     public void StartGame()
     {
-        Globe.Game_Sate = 1;
+        Globe.Game_Sate = GameEnum.GAME_STATE_PLAY_START;
         
         m_ChangeSceneName = "PlayScene";
 
@@ -222,7 +222,7 @@ public class NGUIEvent : MonoBehaviour {
     //升级飞船
     public void InputUpgradeBtn()//选择飞船界面：升级飞船
     {
-        Globe.Game_Sate = 4;
+        Globe.Game_Sate = GameEnum.GAME_STATE_UPGRADE;
 
         DontDestroyOnLoad(GameObject.FindGameObjectWithTag("GameBGAudio"));
 
@@ -409,7 +409,7 @@ public class NGUIEvent : MonoBehaviour {
         m_RankPanel.active = true;
         UpdateRank();
 
-        if (Globe.Game_Sate == -1)
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE)
         {
             m_SetSystemPanel.active = false;
         }
@@ -423,7 +423,7 @@ public class NGUIEvent : MonoBehaviour {
         SetChangeJoystickBtnSprite();
         m_SetSystemPanel.active = true;
 
-        if (Globe.Game_Sate == -1)
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE)
         {
             m_RankPanel.active = false;
         }
@@ -454,7 +454,7 @@ public class NGUIEvent : MonoBehaviour {
         Globe.JoyStickState = 1;
         SetChangeJoystickBtnSprite();
 
-        if (Globe.Game_Sate == -1)
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE)
         {
             SetBtnActivat(false);
         }
@@ -466,7 +466,7 @@ public class NGUIEvent : MonoBehaviour {
         Globe.JoyStickState = 0;
         SetChangeJoystickBtnSprite();
 
-        if (Globe.Game_Sate == -1)
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE)
         {
             SetBtnActivat(true);
         }
@@ -553,7 +553,7 @@ public class NGUIEvent : MonoBehaviour {
     {
         m_BuyDiamondPanel.active = false;
 
-        if (Globe.Game_Sate == 2)//覆活界面
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_RECOVER)//覆活界面
         {
             GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().OpenRecoverCountDown();
             m_RecoverPanel.active = true;
@@ -729,7 +729,7 @@ public class NGUIEvent : MonoBehaviour {
 
     public void InputBuyDiamondCBSureBtn()
     {
-        if (Globe.Game_Sate == 2)//复活界面
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_RECOVER)//复活界面
         {
             InputCloseStoreBtn();
         }
@@ -748,7 +748,7 @@ public class NGUIEvent : MonoBehaviour {
     {
         m_RankPanel.active = false;
 
-        if (Globe.Game_Sate == 0)
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_OVER)
         {
             m_Game.m_AgainBtn.active = true;
         }
@@ -1265,7 +1265,7 @@ public class NGUIEvent : MonoBehaviour {
     
     public void InputGBHomeBtn()//返回按钮
     {      
-        if (Globe.Game_Sate == 4)//升级界面
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_UPGRADE)//升级界面
         {  
             if (m_UgIsBackCancel)
             {
@@ -1285,14 +1285,14 @@ public class NGUIEvent : MonoBehaviour {
             m_ChangeSceneName = "StartScene";
             InvokeRepeating("ChangeScene", 0.2f, 1.0f);
 
-            Globe.Game_Sate = 3;
+            Globe.Game_Sate = GameEnum.GAME_STATE_START;
 
             if (Globe.Game_Is_New_Player == 1)
             {
                 transform.GetComponent<NoviceGuide>().InputGoBackBtn();
             }
         }
-        else if (Globe.Game_Sate == 0 || Globe.Game_Sate == -1)//最高分记录 | 游戏结束
+        else if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_OVER || Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE)//最高分记录 | 游戏结束
         {
             InputAgainBtn();
 
@@ -1327,7 +1327,7 @@ public class NGUIEvent : MonoBehaviour {
             Globe.Game_Energy_Count_Dataeye_Gain = 0;
         }
 
-        Globe.Game_Sate = 3;
+        Globe.Game_Sate = GameEnum.GAME_STATE_START;
 
         m_ChangeSceneName = "StartScene";
 
@@ -1387,7 +1387,7 @@ public class NGUIEvent : MonoBehaviour {
     {
         if (m_SkillCDprogressBar == null) return;
 
-        if (Globe.Game_Sate == -1) return;
+        if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE) return;
 
         if (!m_SkillCDprogressBar.gameObject.activeSelf) return;
 
@@ -1396,7 +1396,7 @@ public class NGUIEvent : MonoBehaviour {
         if (m_SkillCDprogressBar.sliderValue == 0)
         {
             m_SkillCDprogressBar.active = false;
-            if (Globe.Game_Sate != 2)
+            if (Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_RECOVER)
             {
                 m_PlaneControl.InvokeSkillCallBack();
             }
@@ -1663,7 +1663,7 @@ public class NGUIEvent : MonoBehaviour {
     }
     private void PlaneDCloak()
     {
-        if (Globe.Game_Sate != 1) return;
+        if (Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START) return;
 
         if (m_PlaneDSkillCD < 0)
         {
@@ -1678,7 +1678,7 @@ public class NGUIEvent : MonoBehaviour {
     }
     private void RegainPlaneDCloak()
     {
-        if (Globe.Game_Sate != 1) return;
+        if (Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START) return;
 
         if (m_PlaneDSkillCD < 0)
         {
@@ -1860,7 +1860,7 @@ public class NGUIEvent : MonoBehaviour {
 
         switch (Globe.Game_Sate)
         {
-            case 1://正在游戏
+            case GameEnum.GAME_STATE_PLAY_START://正在游戏
                 anysdk.AnySDKShare.getInstance().setListener(this, "ShareExternalCall");
                 anysdk.AnySDKIAP.getInstance().setListener(this, "IAPExternalCall");
                 AdjustAudio(Globe.Game_Aduio_Volume);
@@ -1875,9 +1875,9 @@ public class NGUIEvent : MonoBehaviour {
                 m_SkillCDBtn.normalSprite = GetISkillSpriteName();
                 m_SkillJCDBtn.normalSprite = GetISkillSpriteName();
                 break;
-            case 2://游戏死亡
+            case GameEnum.GAME_STATE_PLAY_RECOVER://游戏死亡
                 break;
-            case 3://选择飞船界面
+            case GameEnum.GAME_STATE_START://选择飞船界面
                 anysdk.AnySDKIAP.getInstance().setListener(this, "IAPExternalCall");
                 AdjustAudio(Globe.Game_Aduio_Volume);
                 SetChangeJoystickBtnSprite();
@@ -1886,7 +1886,7 @@ public class NGUIEvent : MonoBehaviour {
                 UpdateStartArmorProgressBar();
                 UpdateStartSpeedProgressBar();
                 break;
-            case 4://更新飞船界面
+            case GameEnum.GAME_STATE_UPGRADE://更新飞船界面
                 SetUGSaveAndResetBtnState(false);
                 break;
             case 5://剧情界面1
@@ -1909,16 +1909,16 @@ public class NGUIEvent : MonoBehaviour {
         GameObject.FindGameObjectWithTag("LeftMoveButton").GetComponent<EasyButton>().enable = _state;
         GameObject.FindGameObjectWithTag("RightMoveButton").GetComponent<EasyButton>().enable = _state;
         GameObject.FindGameObjectWithTag("FluctuationMoveButton").GetComponent<EasyButton>().enable = _state;
-        GameObject.FindGameObjectWithTag("LeftMoveButton").GetComponent<EasyButton>().isActivated = Globe.Game_Sate == 1 ? _state : !_state;//状态调整
-        GameObject.FindGameObjectWithTag("RightMoveButton").GetComponent<EasyButton>().isActivated = Globe.Game_Sate == 1 ? _state : !_state;
-        GameObject.FindGameObjectWithTag("FluctuationMoveButton").GetComponent<EasyButton>().isActivated = Globe.Game_Sate == 1 ? _state : !_state;
+        GameObject.FindGameObjectWithTag("LeftMoveButton").GetComponent<EasyButton>().isActivated = Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START ? _state : !_state;//状态调整
+        GameObject.FindGameObjectWithTag("RightMoveButton").GetComponent<EasyButton>().isActivated = Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START ? _state : !_state;
+        GameObject.FindGameObjectWithTag("FluctuationMoveButton").GetComponent<EasyButton>().isActivated = Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START ? _state : !_state;
 
         GameObject.FindGameObjectWithTag("JoyStick").GetComponent<EasyJoystick>().enable = !_state;
-        GameObject.FindGameObjectWithTag("JoyStick").GetComponent<EasyJoystick>().isActivated = Globe.Game_Sate == 1 ? !_state : _state;
+        GameObject.FindGameObjectWithTag("JoyStick").GetComponent<EasyJoystick>().isActivated = Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START ? !_state : _state;
 
         m_SkillCDBtn.active = _state;
         m_SkillJCDBtn.active = !_state;
-        if (!_state) GameObject.FindGameObjectWithTag("SkillButtonJ").GetComponent<UIButton>().isEnabled = Globe.Game_Sate == 1 ? !_state : _state; else GameObject.FindGameObjectWithTag("SkillButton").GetComponent<UIButton>().isEnabled = Globe.Game_Sate == 1 ? _state : !_state;
+        if (!_state) GameObject.FindGameObjectWithTag("SkillButtonJ").GetComponent<UIButton>().isEnabled = Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START ? !_state : _state; else GameObject.FindGameObjectWithTag("SkillButton").GetComponent<UIButton>().isEnabled = Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START ? _state : !_state;
 
         if (Globe.Game_Skill_Count <= Globe.Game_Crypt)
         {
@@ -1947,7 +1947,7 @@ public class NGUIEvent : MonoBehaviour {
 
     private void UpdateRecordSlider()
     {
-        if (Globe.Game_Sate != 1) return;
+        if (Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START) return;
 
         if (Globe.Game_Local_Top_Score == 0) return;
 

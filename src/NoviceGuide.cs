@@ -62,7 +62,7 @@ public class NoviceGuide : MonoBehaviour {
 
 	void Start () {
 		// 游戏刚启动
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Novice_Guide && Globe.Game_Novice_Guide_Plan == 0) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_START && Globe.Game_Novice_Guide_Plan == 0) {
 			// Plan 0 is the first launch. The hint button moves the guide on to plan 1 (see
 			// InputNoviceHintBtn).
 			m_NoviceHintBtn.GetComponent<UIButton>().onClick.Add (new EventDelegate(()=>{this.InputNoviceHintBtn(m_NoviceHintBtn);}));
@@ -70,7 +70,7 @@ public class NoviceGuide : MonoBehaviour {
 		}
 
 		// 强化引导
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Novice_Guide && Globe.Game_Novice_Guide_Plan == 1) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_START && Globe.Game_Novice_Guide_Plan == 1) {
 			m_HintLabel.GetComponent<UILabel>().text = "下面学习一下如何升级飞船。";
 			m_Arrow.transform.position = new Vector3(m_UpgradeBtn.transform.position.x, m_UpgradeBtn.transform.position.y + 0.3f, m_UpgradeBtn.transform.position.z);
 			// Places a clone of the upgrade button on the guide panel so it is drawn above the
@@ -80,14 +80,14 @@ public class NoviceGuide : MonoBehaviour {
 		}
 
 		// 方向模式引导
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Novice_Guide && Globe.Game_Novice_Guide_Plan == 2) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_START && Globe.Game_Novice_Guide_Plan == 2) {
 			m_HintLabel.GetComponent<UILabel>().text = "引导至此结束，请开始旅程吧！";
 			m_NoviceHintBtn.GetComponent<UIButton>().onClick.Add (new EventDelegate(()=>{this.InputNoviceHintBtn(m_NoviceHintBtn);}));
 			m_Arrow.SetActive(false);
 		}
 		
 		// 开启第一次升级教程
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Update_Plane && Globe.Game_Is_New_Player == 1) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_UPGRADE && Globe.Game_Is_New_Player == 1) {
 			// The button is moved under the guide panel for now. Its original parent is saved so
 			// InputUgArmorEBtn can put it back.
 			m_ParentObj = m_UgArmorEBtn.transform.parent.gameObject;
@@ -104,7 +104,7 @@ public class NoviceGuide : MonoBehaviour {
 		}
 
 		// 开启第一次飞行教程
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Scene && Globe.Game_Is_New_Player == 1) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START && Globe.Game_Is_New_Player == 1) {
 			m_HintLabel.GetComponent<UILabel>().text = "首先熟悉一下方向模式的操作。";
 			// The button is deactivated around the onClick change. The same toggling surrounds
 			// every reparent in this class.
@@ -255,7 +255,7 @@ public class NoviceGuide : MonoBehaviour {
 	void InputNoviceHintBtn(GameObject _btn) {
 		m_NoviceGuidePanel.GetComponent<AudioSource>().Play();
 		// 开启强化引导功能
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Novice_Guide && Globe.Game_Novice_Guide_Plan == 0) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_START && Globe.Game_Novice_Guide_Plan == 0) {
 			m_Arrow.SetActive(true);
 			m_HintLabel.GetComponent<UILabel>().text = "让我们先开始游戏吧!";
 			InstanObj(m_StartGameBtn, true, m_NoviceGuidePanel.transform);
@@ -266,14 +266,14 @@ public class NoviceGuide : MonoBehaviour {
 		}
 
 		// 方向模式引导
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Novice_Guide && Globe.Game_Novice_Guide_Plan == 2) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_START && Globe.Game_Novice_Guide_Plan == 2) {
 			m_NoviceGuidePanel.SetActive(false);
 			// Ends new-player mode. CreateAsteroid.Start checks this flag to begin spawning.
 			Globe.Game_Is_New_Player = 0;
 		}
 		
 		// 飞行引导
-		if (Globe.Game_Sate == (int)Enum_Game_Sate.Game_Scene || Globe.Game_Sate == (int)Enum_Game_Sate.Game_Pause) {
+		if (Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START || Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_PAUSE) {
 			// 左移引导
 			if (m_Step == 0) {
 				m_Arrow.SetActive(true);

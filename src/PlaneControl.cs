@@ -63,7 +63,7 @@ public class PlaneControl : MonoBehaviour {
 
 	// Use this for initialization
 	void Awake () {
-		Globe.Game_Sate = GCombatSate.FIGHT;
+		Globe.Game_Sate = GameEnum.GAME_STATE_PLAY_START;
 	}
 	void Start () {
 		// A negative index falls back to the first ship, for the model and for every later lookup
@@ -112,7 +112,7 @@ public class PlaneControl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Globe.Game_Sate != GCombatSate.FIGHT && Globe.Game_Sate != GCombatSate.GUIDE) {
+		if (Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START && Globe.Game_Sate != GameEnum.GAME_STATE_START) {
 			return;
 		}
 
@@ -445,7 +445,7 @@ public class PlaneControl : MonoBehaviour {
 	public void InvokeSkillCallBack() {
 		// The skill button is re-enabled only if charges remain and combat is ongoing; which
 		// button depends on the input mode.
-		if (Globe.Game_Skill_Count > Globe.Game_Crypt && Globe.Game_Sate == GCombatSate.FIGHT) {
+		if (Globe.Game_Skill_Count > Globe.Game_Crypt && Globe.Game_Sate == GameEnum.GAME_STATE_PLAY_START) {
 			if (Globe.JoyStickState == 0) {
 				GameObject.FindGameObjectWithTag("SkillButton").GetComponent<UIButton>().isEnabled = true;
 			} else {
@@ -632,7 +632,7 @@ public class PlaneControl : MonoBehaviour {
 
 	//飞机自动修复装甲技能
 	private void OpenPlaneSelfHeal() {
-		if (Globe.Game_Sate != GCombatSate.FIGHT) {
+		if (Globe.Game_Sate != GameEnum.GAME_STATE_PLAY_START) {
 			return;
 		}
 
