@@ -112,8 +112,8 @@ public class ChoosePlane : MonoBehaviour {
             }
             
             //设置护甲与速度值
-            float armorV = gameRef.GetPlaneVData(Globe.list_currentIndex, 1, currentPlaneData.m_ArmorLevel);
-            float speedV = gameRef.GetPlaneVData(Globe.list_currentIndex, 2, currentPlaneData.m_SpeedLevel);
+            float armorV = gameRef.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, currentPlaneData.m_ArmorLevel);
+            float speedV = gameRef.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, currentPlaneData.m_SpeedLevel);
             m_ArmorVLabel.text = armorV.ToString();
             m_SpeedVLabel.text = speedV.ToString();
 

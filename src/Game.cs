@@ -277,7 +277,7 @@ public class Game : MonoBehaviour {
 		Globe.Game_Skill_Count_Show = Globe.Game_Param_Server.m_skillCount;					// 初始化 玩家技能可用次数
 		Globe.Game_Skill_Count = Globe.Game_Param_Server.m_skillCount + Globe.Game_Crypt;
 		
-		Globe.Game_Plane_Own_Armor = GetPlaneVData(Globe.list_currentIndex, 1, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ArmorLevel);
+		Globe.Game_Plane_Own_Armor = GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ArmorLevel);
 		GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateArmorSlider();
 		
 		GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateSkillCountLabel();
@@ -799,13 +799,13 @@ public class Game : MonoBehaviour {
 			if(i == _PlaneID){
 				List<UpgradePlaneData> tempList = Globe.Game_Upgrade_Plane_Data_Dic[i];
 				switch(_Type){
-					case 1:
+					case GameEnum.PLANE_DATA_TYPE_ARMOR:
 						return tempList[_Level-1].m_ArmorV;
-					case 2:
+					case GameEnum.PLANE_DATA_TYPE_SPEED:
 						return tempList[_Level-1].m_SpeedV;
-					case 3:
+					case GameEnum.PLANE_DATA_TYPE_ISKILL:
 						return tempList[_Level-1].m_ISkillEffect;
-					case 4:
+					case GameEnum.PLANE_DATA_TYPE_PSKILL:
 						return tempList[_Level-1].m_PSkillEffect;
 				}
 			}
@@ -819,13 +819,13 @@ public class Game : MonoBehaviour {
 			if(i == _PlaneID){
 				List<UpgradePlaneData> tempList = Globe.Game_Upgrade_Plane_Data_Dic[i];
 				switch(_Type){
-					case 1:
+					case GameEnum.PLANE_DATA_TYPE_ARMOR:
 						return tempList[_Level-1].m_UGArmorNE;
-					case 2:
+					case GameEnum.PLANE_DATA_TYPE_SPEED:
 						return tempList[_Level-1].m_UGSpeedNE;
-					case 3:
+					case GameEnum.PLANE_DATA_TYPE_ISKILL:
 						return tempList[_Level-1].m_UGISkillNE;
-					case 4:
+					case GameEnum.PLANE_DATA_TYPE_PSKILL:
 						return tempList[_Level-1].m_UGPSkillNE;
 				}
 			}
@@ -839,13 +839,13 @@ public class Game : MonoBehaviour {
 			if(i == _PlaneID){
 				List<UpgradePlaneData> tempList = Globe.Game_Upgrade_Plane_Data_Dic[i];
 				switch(_Type){
-					case 1:
+					case GameEnum.PLANE_DATA_TYPE_ARMOR:
 						return tempList[_Level-1].m_UGArmorND;
-					case 2:
+					case GameEnum.PLANE_DATA_TYPE_SPEED:
 						return tempList[_Level-1].m_UGSpeedND;
-					case 3:
+					case GameEnum.PLANE_DATA_TYPE_ISKILL:
 						return tempList[_Level-1].m_UGISkillND;
-					case 4:
+					case GameEnum.PLANE_DATA_TYPE_PSKILL:
 						return tempList[_Level-1].m_UGPSkillND;
 				}
 			}
@@ -858,9 +858,9 @@ public class Game : MonoBehaviour {
 		string tempStr = string.Empty;
 		float tempLevel = 0;
 		if(_Type == 1){
-			tempLevel = GetPlaneVData(Globe.list_currentIndex, 3, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ISkillLevel);
+			tempLevel = GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ISKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ISkillLevel);
 		}else{
-			tempLevel = GetPlaneVData(Globe.list_currentIndex, 4, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
+			tempLevel = GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 		}
 		
 		int tempList = Globe.list_currentIndex+1;

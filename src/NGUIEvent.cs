@@ -376,7 +376,7 @@ public class NGUIEvent : MonoBehaviour {
         PlaneData data = Globe.Game_Plane_Data_List[Globe.list_currentIndex];
         Game game = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>();
 
-        float armorv = (float)game.GetPlaneVData(Globe.list_currentIndex, 1, data.m_ArmorLevel);
+        float armorv = (float)game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, data.m_ArmorLevel);
         float sliderValue = armorv / Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxArmorV;
         
         m_StartArmorProgressBar.sliderValue = sliderValue;
@@ -394,7 +394,7 @@ public class NGUIEvent : MonoBehaviour {
         PlaneData data = Globe.Game_Plane_Data_List[Globe.list_currentIndex];
         Game game = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>();
 
-        float speedv = (float)game.GetPlaneVData(Globe.list_currentIndex, 2, data.m_SpeedLevel);
+        float speedv = (float)game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, data.m_SpeedLevel);
         float sliderValue = speedv / Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxSpeedV;
 
         m_StartSpeedProgressBar.sliderValue = sliderValue;
@@ -898,7 +898,7 @@ public class NGUIEvent : MonoBehaviour {
     //升级处理
     public void InputUGArmorEBtn()
     {
-        UpgradePlane(1, 1);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_ARMOR, 1);
 
         if (Globe.Game_Is_New_Player == 1)
         {
@@ -908,22 +908,22 @@ public class NGUIEvent : MonoBehaviour {
 
     public void InputUGSpeedEBtn()
     {
-        UpgradePlane(2, 1);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_SPEED, 1);
     }
 
     public void InputUGISkillEBtn()
     {
-        UpgradePlane(3, 1);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_ISKILL, 1);
     }
 
     public void InputUGPSkillEBtn()
     {
-        UpgradePlane(4, 1);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_PSKILL, 1);
     }
 
     public void InputUGArmorDBtn()
     {
-        UpgradePlane(1, 2);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_ARMOR, 2);
 
         if (Globe.Game_Is_New_Player == 1)
         {
@@ -933,17 +933,17 @@ public class NGUIEvent : MonoBehaviour {
 
     public void InputUGSpeedDBtn()
     {
-        UpgradePlane(2, 2);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_SPEED, 2);
     }
 
     public void InputUGISkillDBtn()
     {
-        UpgradePlane(3, 2);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_ISKILL, 2);
     }
 
     public void InputUGPSkillDBtn()
     {
-        UpgradePlane(4, 2);
+        UpgradePlane(GameEnum.PLANE_DATA_TYPE_PSKILL, 2);
     }
 
     //升级飞船数据
@@ -956,10 +956,10 @@ public class NGUIEvent : MonoBehaviour {
 
         switch (_DataType)
         {
-            case 1: level = data.m_ArmorLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxArmorV; break;
-            case 2: level = data.m_SpeedLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxSpeedV; break;
-            case 3: level = data.m_ISkillLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxISkillEffect; break;
-            case 4: level = data.m_PSkillLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxPSkillEffect; break;
+            case GameEnum.PLANE_DATA_TYPE_ARMOR: level = data.m_ArmorLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxArmorV; break;
+            case GameEnum.PLANE_DATA_TYPE_SPEED: level = data.m_SpeedLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxSpeedV; break;
+            case GameEnum.PLANE_DATA_TYPE_ISKILL: level = data.m_ISkillLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxISkillEffect; break;
+            case GameEnum.PLANE_DATA_TYPE_PSKILL: level = data.m_PSkillLevel; maxValue = Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxPSkillEffect; break;
         }
 
         int needValue = -1;
@@ -1011,10 +1011,10 @@ public class NGUIEvent : MonoBehaviour {
 
         switch (_DataType)
         {
-            case 1: m_UpgradePlane.m_UGChangeValue[2]++; data.m_ArmorLevel++; break;
-            case 2: m_UpgradePlane.m_UGChangeValue[3]++; data.m_SpeedLevel++; break;
-            case 3: m_UpgradePlane.m_UGChangeValue[4]++; data.m_ISkillLevel++; break;
-            case 4: m_UpgradePlane.m_UGChangeValue[5]++; data.m_PSkillLevel++; break;
+            case GameEnum.PLANE_DATA_TYPE_ARMOR: m_UpgradePlane.m_UGChangeValue[2]++; data.m_ArmorLevel++; break;
+            case GameEnum.PLANE_DATA_TYPE_SPEED: m_UpgradePlane.m_UGChangeValue[3]++; data.m_SpeedLevel++; break;
+            case GameEnum.PLANE_DATA_TYPE_ISKILL: m_UpgradePlane.m_UGChangeValue[4]++; data.m_ISkillLevel++; break;
+            case GameEnum.PLANE_DATA_TYPE_PSKILL: m_UpgradePlane.m_UGChangeValue[5]++; data.m_PSkillLevel++; break;
         }
 
         m_UpgradePlane.UpdateShowData();//更新显示数据
@@ -1342,7 +1342,7 @@ public class NGUIEvent : MonoBehaviour {
     {
         if (Globe.Game_Plane_Data_List.Count != 0)
         {
-            float fullArmorV = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 1, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ArmorLevel);            
+            float fullArmorV = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ArmorLevel);            
             m_ArmorSlider.value = Globe.Game_Plane_Own_Armor / fullArmorV;
             if (Globe.Game_Plane_Own_Armor >= 0) m_ArmorSliderLabel.text = Globe.Game_Plane_Own_Armor.ToString();
             else m_ArmorSliderLabel.text = "0";
@@ -1391,7 +1391,7 @@ public class NGUIEvent : MonoBehaviour {
 
         if (!m_SkillCDprogressBar.gameObject.activeSelf) return;
 
-        float skillCD = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 3, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ISkillLevel);    
+        float skillCD = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ISKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ISkillLevel);    
         m_SkillCDprogressBar.sliderValue -= (1.0f / skillCD) * Time.deltaTime;
         if (m_SkillCDprogressBar.sliderValue == 0)
         {
@@ -1654,7 +1654,7 @@ public class NGUIEvent : MonoBehaviour {
         }
         else//隐形状态
         {
-            m_PlaneDSkillCD = m_Game.GetPlaneVData(Globe.list_currentIndex, 4, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
+            m_PlaneDSkillCD = m_Game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
             m_PlaneDSkillDesLabel.text = "隐形：";
             m_PlaneDSkillDesLabel.color = new Color(1.0f, 0.79f, 0.32f);
             m_PlaneDSkillCDLabel.color = new Color(1.0f, 0.79f, 0.32f);
@@ -1687,7 +1687,7 @@ public class NGUIEvent : MonoBehaviour {
             return;
         }
 
-        m_PlaneDSkillProgressBar.value = m_PlaneDSkillCD / m_Game.GetPlaneVData(Globe.list_currentIndex, 4, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
+        m_PlaneDSkillProgressBar.value = m_PlaneDSkillCD / m_Game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
         m_PlaneDSkillCDLabel.text = m_PlaneDSkillCD.ToString("F2");
         m_PlaneDSkillCD -= 0.01f;
     }

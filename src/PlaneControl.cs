@@ -91,12 +91,12 @@ public class PlaneControl : MonoBehaviour {
 		Game mGame = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>();
 
 		PlaneData mPlaneData = Globe.Game_Plane_Data_List[Globe.list_currentIndex];
-		float speedF	= mGame.GetPlaneVData(Globe.list_currentIndex, 2, mPlaneData.m_SpeedLevel);
+		float speedF	= mGame.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, mPlaneData.m_SpeedLevel);
 		
 		//速度处理
 		m_moveSpeed = (float)((speedF - 8.0f) * 0.2f + 2.0f);
 		//装甲处理
-		Globe.Game_Plane_Own_Armor = mGame.GetPlaneVData(Globe.list_currentIndex, 1, mPlaneData.m_ArmorLevel);
+		Globe.Game_Plane_Own_Armor = mGame.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, mPlaneData.m_ArmorLevel);
 		GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateArmorSlider();
 
 		//装甲自修复技能
@@ -332,7 +332,7 @@ public class PlaneControl : MonoBehaviour {
 					}
 
 					//防护盾体
-					float v = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 4, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
+					float v = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 					// Ship 1 takes damage scaled by (1 - v): v = 0.3 turns 10 damage into 7.
 					Globe.Game_Plane_Own_Armor -= (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 1) ? enemy.GetComponent<FlotageControl>().m_AsteroidData.m_SunderArmorV * (1.0f - v) : enemy.GetComponent<FlotageControl>().m_AsteroidData.m_SunderArmorV;
 					m_CameraControl.CameraRock();
@@ -390,7 +390,7 @@ public class PlaneControl : MonoBehaviour {
 
 		//主机吸收技能的处理
 		if (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 2) {
-			float d = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 4, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
+			float d = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 			float a = m_EnergyAbsorbAddCounts * d;
 			// Ship 2 gets a bonus of count * d, rounded down but never under 1: 5 * 0.1 gives 1,
 			// 20 * 0.25 gives 5.
@@ -440,7 +440,7 @@ public class PlaneControl : MonoBehaviour {
 			m_SkillIteObj.active = true;
 		}
 
-		float mLength = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 3, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ISkillLevel);
+		float mLength = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ISKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ISkillLevel);
 	}
 	public void InvokeSkillCallBack() {
 		// The skill button is re-enabled only if charges remain and combat is ongoing; which
@@ -640,9 +640,9 @@ public class PlaneControl : MonoBehaviour {
 		// timer from the new value.
 		if (m_RecordArmorV != -1) {
 			if (m_RecordArmorV == Globe.Game_Plane_Own_Armor) {
-				float _maxArmor = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 1, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ArmorLevel);
+				float _maxArmor = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ArmorLevel);
 				if (Globe.Game_Plane_Own_Armor < _maxArmor) {
-					float v = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, 4, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
+					float v = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 					Globe.Game_Plane_Own_Armor += v;
 					if (Globe.Game_Plane_Own_Armor > _maxArmor) Globe.Game_Plane_Own_Armor = _maxArmor;
 					GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateArmorSlider();

@@ -23,20 +23,20 @@ public class UpgradePlane : MonoBehaviour {
 
 		// Stat index 1..4 means armor, speed, initiative skill, passive skill. The same order
 		// indexes the label and bar arrays 0..3.
-		float _tempArmorV 				= _temp_Game.GetPlaneVData( Globe.list_currentIndex, 1, _tempData.m_ArmorLevel);
-		float _tempSpeedV 				= _temp_Game.GetPlaneVData( Globe.list_currentIndex, 2, _tempData.m_SpeedLevel);
-		float _tempISkillV		 		= _temp_Game.GetPlaneVData( Globe.list_currentIndex, 3, _tempData.m_ISkillLevel);
-		float _tempPSkillV				= _temp_Game.GetPlaneVData( Globe.list_currentIndex, 4, _tempData.m_PSkillLevel);
+		float _tempArmorV 				= _temp_Game.GetPlaneVData( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, _tempData.m_ArmorLevel);
+		float _tempSpeedV 				= _temp_Game.GetPlaneVData( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, _tempData.m_SpeedLevel);
+		float _tempISkillV		 		= _temp_Game.GetPlaneVData( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ISKILL, _tempData.m_ISkillLevel);
+		float _tempPSkillV				= _temp_Game.GetPlaneVData( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, _tempData.m_PSkillLevel);
 
-		float _tempArmorNE 				= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, 1, _tempData.m_ArmorLevel);
-		float _tempSpeedNE 				= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, 2, _tempData.m_SpeedLevel);
-		float _tempISkillNE		 		= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, 3, _tempData.m_ISkillLevel);
-		float _tempPSkillNE				= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, 4, _tempData.m_PSkillLevel);
+		float _tempArmorNE 				= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, _tempData.m_ArmorLevel);
+		float _tempSpeedNE 				= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, _tempData.m_SpeedLevel);
+		float _tempISkillNE		 		= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ISKILL, _tempData.m_ISkillLevel);
+		float _tempPSkillNE				= _temp_Game.GetPlaneUGNE( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, _tempData.m_PSkillLevel);
 
-		float _tempArmorND 				= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, 1, _tempData.m_ArmorLevel);
-		float _tempSpeedND 				= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, 2, _tempData.m_SpeedLevel);
-		float _tempISkillND		 		= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, 3, _tempData.m_ISkillLevel);
-		float _tempPSkillND				= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, 4, _tempData.m_PSkillLevel);
+		float _tempArmorND 				= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, _tempData.m_ArmorLevel);
+		float _tempSpeedND 				= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, _tempData.m_SpeedLevel);
+		float _tempISkillND		 		= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ISKILL, _tempData.m_ISkillLevel);
+		float _tempPSkillND				= _temp_Game.GetPlaneUGND( Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, _tempData.m_PSkillLevel);
 
 		m_DesLabel[0].text 				= "装甲 Lv" + _tempData.m_ArmorLevel.ToString();
 		m_DesLabel[1].text 				= "速度 Lv" + _tempData.m_SpeedLevel.ToString();
