@@ -189,16 +189,16 @@ public class ChoosePlane : MonoBehaviour {
         // 0.
         switch (currentPlaneData.m_ID)
         {
-            case 2:
+            case GameEnum.PLANE_B:
                 NeedDiamon = 300;
                 break;
-            case 3:
+            case GameEnum.PLANE_C:
                 NeedDiamon = 600;
                 break;
-            case 4:
+            case GameEnum.PLANE_D:
                 NeedDiamon = 1000;
                 break;
-            case 5:
+            case GameEnum.PLANE_E:
                 NeedDiamon = 2000;
                 break;
         }
@@ -211,16 +211,16 @@ public class ChoosePlane : MonoBehaviour {
         int NeedEnergy = 0;
         switch (currentPlaneData.m_ID)
         {
-            case 2:
+            case GameEnum.PLANE_B:
                 NeedEnergy = 1000;
                 break;
-            case 3:
+            case GameEnum.PLANE_C:
                 NeedEnergy = 2000;
                 break;
-            case 4:
+            case GameEnum.PLANE_D:
                 NeedEnergy = 3000;
                 break;
-            case 5:
+            case GameEnum.PLANE_E:
                 NeedEnergy = 4000;
                 break;
         }
@@ -256,31 +256,31 @@ public class ChoosePlane : MonoBehaviour {
         // An index outside 0-4 leaves every sprite name empty.
         switch (Globe.list_currentIndex + 1)
         {
-            case 1:
+            case GameEnum.PLANE_A:
                 SkillSprite1 = "hudun";
                 SkillSprite2 = "houjia";
                 SkillSprite1_Sel = "hudun_gaoliang";
                 SkillSprite2_Sel = "houjia_gaoliang";
                 break;
-            case 2:
+            case GameEnum.PLANE_B:
                 SkillSprite1 = "liangzipao";
                 SkillSprite2 = "xishou";
                 SkillSprite1_Sel = "liangzipao_gaoliang";
                 SkillSprite2_Sel = "xishou_gaoliang";
                 break;
-            case 3:
+            case GameEnum.PLANE_C:
                 SkillSprite1 = "shunyi";
                 SkillSprite2 = "jisu";
                 SkillSprite1_Sel = "shunyi_gaoliang";
                 SkillSprite2_Sel = "jisu_gaoliang";
                 break;
-            case 4:
+            case GameEnum.PLANE_D:
                 SkillSprite1 = "shikongniuqu";
                 SkillSprite2 = "yinxing";
                 SkillSprite1_Sel = "shikongniuqu_gaoliang";
                 SkillSprite2_Sel = "yinxing_gaoliang";
                 break;
-            case 5:
+            case GameEnum.PLANE_E:
                 SkillSprite1 = "heidong";
                 SkillSprite2 = "xiufu";
                 SkillSprite1_Sel = "heidong_gaoliang";

@@ -24,7 +24,7 @@ public class FlotageControl : MonoBehaviour {
         // Type comes from the tag: 0 means energy, 1 to 3 are asteroid kinds that get random
         // scale, rotation and armour.
         int nAsteroidType = GetAsteroidType();
-        if (nAsteroidType != 0)
+        if (nAsteroidType != GameEnum.ENERGY)
         {
             m_IsEnergy = false;
            
@@ -48,13 +48,13 @@ public class FlotageControl : MonoBehaviour {
         float armor = 0;
         switch (_type)
         {
-            case 1:
+            case GameEnum.ASTEROID_A:
                 armor = Globe.Game_Asteroid_A_Sunder_Armor;
                 break;
-            case 2:
+            case GameEnum.ASTEROID_B:
                 armor = Globe.Game_Asteroid_B_Sunder_Armor;
                 break;
-            case 3:
+            case GameEnum.ASTEROID_C:
                 armor = Globe.Game_Asteroid_C_Sunder_Armor;
                 break;
         }
@@ -64,15 +64,15 @@ public class FlotageControl : MonoBehaviour {
     int GetAsteroidType()
     {
         if (CompareTag("AsteroidA"))
-            return 1;
+            return GameEnum.ASTEROID_A;
 
         if (CompareTag("AsteroidB"))
-            return 2;
+            return GameEnum.ASTEROID_B;
 
         if (CompareTag("AsteroidC"))
-            return 3;
+            return GameEnum.ASTEROID_C;
 
-        return 0;
+        return GameEnum.ENERGY;
     }
 	
 	// Update is called once per frame

@@ -631,19 +631,19 @@ public class Game : MonoBehaviour {
 	public Color GetPlaneTypeLabelColor(int _Param){
 		Color le = new Color(1,1,1);
 		switch(_Param){
-			case 1:
+			case GameEnum.PLANE_A:
 				le = new Color(70/255f, 140/255f, 1);
 				break;
-			case 2:
+			case GameEnum.PLANE_B:
 				le = new Color(0/255f, 190/255f, 90/255f);
 				break;			
-			case 3:
+			case GameEnum.PLANE_C:
 				le = new Color(211/255f, 141/255f, 1);
 				break;			
-			case 4:
+			case GameEnum.PLANE_D:
 				le = new Color(1, 1, 1);
 				break;			
-			case 5:
+			case GameEnum.PLANE_E:
 				le = new Color(250/255f, 40/255f, 80/255f);
 				break;
 		}
@@ -865,28 +865,28 @@ public class Game : MonoBehaviour {
 		
 		int tempList = Globe.list_currentIndex+1;
 		switch(tempList){
-			case 1:
+			case GameEnum.PLANE_A:
 				if(_Type == 1){			//主动技能
 					tempStr = "护盾：可产生持续"+(tempLevel)+"秒的护盾";
 				}else{					//被动技能
 					tempStr = "厚甲：永久提高自己的装甲值"+(tempLevel*100).ToString("G7")+"%";
 				}
 				break;
-			case 2:
+			case GameEnum.PLANE_B:
 				if(_Type == 1){			//主动技能
 					tempStr = "量子炮：向正前方释放能量强大的量子炮，毁灭一切，持续"+(tempLevel)+"秒";
 				}else{					//被动技能
 					tempStr = "吸收：吸收的能量增加"+(tempLevel*100).ToString("G7")+"%";
 				}
 				break;
-			case 3:
+			case GameEnum.PLANE_C:
 				if(_Type == 1){			//主动技能
 					tempStr = "瞬移：瞬间移动到一个绝对安全的区域，持续"+(tempLevel)+"秒";
 				}else{					//被动技能
 					tempStr = "急速：永久提高自己的速度"+(tempLevel*100).ToString("G7")+"%";
 				}
 				break;
-			case 4:
+			case GameEnum.PLANE_D:
 				if(_Type == 1){			//主动技能
 					tempStr = "时空扭曲：陨石速度骤降至50%，持续"+(tempLevel)+"秒";
 				}else{					//被动技能
@@ -894,7 +894,7 @@ public class Game : MonoBehaviour {
 					tempStr = "隐形：每隔"+(time)+"秒飞船境进入隐形形态，持续"+(tempLevel)+"秒，持续循环";
 				}
 				break;
-			case 5:
+			case GameEnum.PLANE_E:
 				if(_Type == 1){			//主动技能
 					tempStr = "黑洞：机体两侧产生小型黑洞，所有陨石被吸入黑洞，持续"+(tempLevel)+"秒";
 				}else{					//被动技能

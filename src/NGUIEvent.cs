@@ -1637,7 +1637,7 @@ public class NGUIEvent : MonoBehaviour {
 
     private void InitPlayScenePanel()
     {
-        bool state = Globe.list_currentIndex + 1 == 4 ? true : false;
+        bool state = Globe.list_currentIndex + 1 == GameEnum.PLANE_D ? true : false;
 
         m_PlaneDSkillPanel.active = state;
         if (state) PlaneDCloakState(false);
@@ -1698,11 +1698,11 @@ public class NGUIEvent : MonoBehaviour {
 
         switch (Globe.list_currentIndex + 1)
         {
-            case 1: str = "hudun"; break;
-            case 2: str = "liangzipao"; break;
-            case 3: str = "shunyi"; break;
-            case 4: str = "shikongniuqu"; break;
-            case 5: str = "heidong"; break;
+            case GameEnum.PLANE_A: str = "hudun"; break;
+            case GameEnum.PLANE_B: str = "liangzipao"; break;
+            case GameEnum.PLANE_C: str = "shunyi"; break;
+            case GameEnum.PLANE_D: str = "shikongniuqu"; break;
+            case GameEnum.PLANE_E: str = "heidong"; break;
         }
 
         return str;

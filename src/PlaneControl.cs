@@ -100,7 +100,7 @@ public class PlaneControl : MonoBehaviour {
 		GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateArmorSlider();
 
 		//装甲自修复技能
-		if (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 5) {
+		if (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_E) {
 			float t = Globe.Game_Plane_E_Self_Heal_Time;
 			// Only ship 5 repairs itself; the first tick fires after one full interval, not at
 			// once.
@@ -136,16 +136,16 @@ public class PlaneControl : MonoBehaviour {
 
 		UpdateSkillIteObjT();
 		//主机技能2检测
-		if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 2) {
+		if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_B) {
 			PhysicsCollision();
 		}
 
 		//监测是否需要闪烁移动
-		if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 3) {
+		if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_C) {
 			DetectionNeedFlashMove();
 		
 			//装甲自修复技能
-		} else if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 5) {
+		} else if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_E) {
 
 		} else {
 			//识别障碍物
@@ -155,7 +155,7 @@ public class PlaneControl : MonoBehaviour {
 		}
 
 		//主机3闪烁移动
-		if (m_FlashMoveState != 0 && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 3) {
+		if (m_FlashMoveState != 0 && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_C) {
 			OpenFlashMove();
 		}
 	}
@@ -325,7 +325,7 @@ public class PlaneControl : MonoBehaviour {
 						return true;
 					}
 					//不是炸弹和黑洞技能
-					if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID != 4) {
+					if (m_ReleaseSkill && Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID != GameEnum.PLANE_D) {
 						// While any skill but ship 4's is active, hits cost no armour and the
 						// asteroid survives.
 						return true;
@@ -334,7 +334,7 @@ public class PlaneControl : MonoBehaviour {
 					//防护盾体
 					float v = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 					// Ship 1 takes damage scaled by (1 - v): v = 0.3 turns 10 damage into 7.
-					Globe.Game_Plane_Own_Armor -= (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 1) ? enemy.GetComponent<FlotageControl>().m_AsteroidData.m_SunderArmorV * (1.0f - v) : enemy.GetComponent<FlotageControl>().m_AsteroidData.m_SunderArmorV;
+					Globe.Game_Plane_Own_Armor -= (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_A) ? enemy.GetComponent<FlotageControl>().m_AsteroidData.m_SunderArmorV * (1.0f - v) : enemy.GetComponent<FlotageControl>().m_AsteroidData.m_SunderArmorV;
 					m_CameraControl.CameraRock();
 
 					if (destroy) {
@@ -361,7 +361,7 @@ public class PlaneControl : MonoBehaviour {
 	private void CollisionAsteroidDispose() {
 		// Armour is checked here only after a hit that could have cost armour, and reaching zero
 		// ends or pauses the run.
-		if (!m_ReleaseSkill || Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 4) {
+		if (!m_ReleaseSkill || Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_D) {
 			GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateArmorSlider();
 			if (Globe.Game_Plane_Own_Armor <= 0) {
 				GameObject explosion = Instantiate(m_Explosions, transform.position,transform.rotation) as GameObject;
@@ -389,7 +389,7 @@ public class PlaneControl : MonoBehaviour {
 		Globe.Game_Energy_Count_Dataeye_Gain += m_EnergyAbsorbAddCounts;
 
 		//主机吸收技能的处理
-		if (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == 2) {
+		if (Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID == GameEnum.PLANE_B) {
 			float d = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 			float a = m_EnergyAbsorbAddCounts * d;
 			// Ship 2 gets a bonus of count * d, rounded down but never under 1: 5 * 0.1 gives 1,
@@ -416,21 +416,21 @@ public class PlaneControl : MonoBehaviour {
 		SkillControl sc = transform.FindChild("SkillObj").GetComponent<SkillControl>();
 
 		switch(Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID) {
-			case 1:
+			case GameEnum.PLANE_A:
 				m_SkillIteObj = sc.Skill_Shield();
 				break;
-			case 2:
+			case GameEnum.PLANE_B:
 				m_SkillIteObj = sc.Skill_EnergyGun();
 				break;
-			case 3:
+			case GameEnum.PLANE_C:
 				m_SkillIteObj = sc.Skill_FlashMove();
 				m_IsFlashMove = true;
 				break;
-			case 4:
+			case GameEnum.PLANE_D:
 				SlowDownAsteroidSpeed();
 				m_SkillIteObj = sc.Skill_SlowDown();
 				break;
-			case 5:
+			case GameEnum.PLANE_E:
 				OpenBlackHole();
 				m_SkillIteObj = sc.Skill_BlackHole();
 				break;
@@ -457,19 +457,19 @@ public class PlaneControl : MonoBehaviour {
 
 		SkillControl sc = transform.FindChild("SkillObj").GetComponent<SkillControl>();
 		switch(Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID) {
-			case 1:
+			case GameEnum.PLANE_A:
 				break;
-			case 2:
+			case GameEnum.PLANE_B:
 				m_DetectionRhyDistance = 0;
 				break;
-			case 3:
+			case GameEnum.PLANE_C:
 				// The blink's immunity lasts about one more second after the skill ends.
 				InvokeRepeating("InFlashMoveArrived", 1.0f, 1.0f);
 				break;
-			case 4:
+			case GameEnum.PLANE_D:
 				RegainAsteroidSpeed();
 				break;
-			case 5:
+			case GameEnum.PLANE_E:
 				CloseBlackHole();
 				break;
 		}

@@ -20,18 +20,18 @@ public class SkillControl : MonoBehaviour {
 		// only when index + 1 equals m_ID. Case 4 makes no object, so the slowdown skill returns
 		// null.
 		switch ((Globe.list_currentIndex + 1)) {
-			case 1:
+			case GameEnum.PLANE_A:
 				m_InstantiateObj = Instantiate(m_Shield, this.transform.position, Quaternion.identity) as GameObject;
 				break;
-			case 2:
+			case GameEnum.PLANE_B:
 				m_InstantiateObj = Instantiate(m_EnergyGun, this.transform.position, Quaternion.identity) as GameObject;
 				break;
-			case 3:
+			case GameEnum.PLANE_C:
 				m_InstantiateObj = Instantiate(m_Phantom, this.transform.position, Quaternion.identity) as GameObject;
 				break;
-			case 4:
+			case GameEnum.PLANE_D:
 				break;
-			case 5:
+			case GameEnum.PLANE_E:
 				m_InstantiateObj = Instantiate(m_BlackHole, this.transform.position, Quaternion.identity) as GameObject;
 				break;
 		}
