@@ -65,12 +65,11 @@ public class CreateAsteroid : MonoBehaviour {
 				transform.position.z);
 		}
 
-		GameObject asteroid = null;
 		// The float upper bound Length - 0.1, truncated to int, gives each index 0..Length-1 equal
 		// odds. With 3 prefabs the range is [0, 2.9) and the index is 0, 1 or 2.
 		float asteroidAry = m_AsteroidObj.Length - 1 + 0.9f;
 		int asteroidAryNum = (int)Random.Range (0, asteroidAry);
-		asteroid = Instantiate (m_AsteroidObj [asteroidAryNum], spawnPosition, Quaternion.identity) as GameObject;
+		Instantiate (m_AsteroidObj [asteroidAryNum], spawnPosition, Quaternion.identity);
 	}
 
 	// 增加生成流星速度

@@ -65,7 +65,7 @@ public class CreateEnergy : MonoBehaviour
 
     public void CreateBrokenRecordEffect()
     {
-        GameObject effectObj = Instantiate(m_BrokenRecordEffect, transform.position, Quaternion.identity) as GameObject;
+        Instantiate(m_BrokenRecordEffect, transform.position, Quaternion.identity);
 
     }
 

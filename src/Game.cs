@@ -151,7 +151,7 @@ public class Game : MonoBehaviour {
 		}
 		
 		if(!GameObject.FindGameObjectWithTag("BackGround")){		//产生背景
-			GameObject BGCopy=(GameObject)Instantiate( m_BackGround, new Vector3(0, 0, 200), Quaternion.identity );
+			Instantiate( m_BackGround, new Vector3(0, 0, 200), Quaternion.identity );
 		}
 		
 		if(!GameObject.FindGameObjectWithTag("GameBGAudio")){		//产生背景音乐
@@ -373,13 +373,13 @@ public class Game : MonoBehaviour {
 		
 		LoadCanNotDoAny(true);
 		
-		if (!File.Exists(Application.persistentDataPath.ToString()+"/ICON/icon.png")){		//在Sd卡下创建文件，用于存储游戏中的图片
-			Directory.CreateDirectory(Application.persistentDataPath.ToString()+"/ICON/");
+		if (!File.Exists(Application.persistentDataPath+"/ICON/icon.png")){		//在Sd卡下创建文件，用于存储游戏中的图片
+			Directory.CreateDirectory(Application.persistentDataPath+"/ICON/");
 			BestHTTP.HTTPRequest request = new HTTPRequest(new Uri(Globe.Game_Server_Down_ICON), OnDownIconArrived);
 			request.Send();
 		}
 		
-		Globe.Game_Machine_ID = SystemInfo.deviceUniqueIdentifier.ToString();
+		Globe.Game_Machine_ID = SystemInfo.deviceUniqueIdentifier;
 		BestHTTP.HTTPRequest request1 = new BestHTTP.HTTPRequest(new Uri(Globe.Game_Server_Load_Upgrade_Data_Path), BestHTTP.HTTPMethods.Post, OnLoadUpgradeDataArrived);
 		request1.Send();
 		
@@ -394,7 +394,7 @@ public class Game : MonoBehaviour {
 		if(resp == null){
 			return;
 		}
-		File.WriteAllBytes(Application.persistentDataPath.ToString()+"/ICON/icon.png",resp.Data);		//把开发商图标先下载下来储存在手机里
+		File.WriteAllBytes(Application.persistentDataPath+"/ICON/icon.png",resp.Data);		//把开发商图标先下载下来储存在手机里
 	}
 	
 	private void OnLoadArrived(HTTPRequest req, HTTPResponse resp) {
@@ -863,8 +863,7 @@ public class Game : MonoBehaviour {
 			tempLevel = GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_PSKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_PSkillLevel);
 		}
 		
-		int tempList = Globe.list_currentIndex+1;
-		switch(tempList){
+		switch(Globe.list_currentIndex+1){
 			case GameEnum.PLANE_A:
 				if(_Type == 1){			//主动技能
 					tempStr = "护盾：可产生持续"+(tempLevel)+"秒的护盾";

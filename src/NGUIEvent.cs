@@ -376,7 +376,7 @@ public class NGUIEvent : MonoBehaviour {
         PlaneData data = Globe.Game_Plane_Data_List[Globe.list_currentIndex];
         Game game = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>();
 
-        float armorv = (float)game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, data.m_ArmorLevel);
+        float armorv = game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, data.m_ArmorLevel);
         float sliderValue = armorv / Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxArmorV;
         
         m_StartArmorProgressBar.sliderValue = sliderValue;
@@ -394,7 +394,7 @@ public class NGUIEvent : MonoBehaviour {
         PlaneData data = Globe.Game_Plane_Data_List[Globe.list_currentIndex];
         Game game = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>();
 
-        float speedv = (float)game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, data.m_SpeedLevel);
+        float speedv = game.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, data.m_SpeedLevel);
         float sliderValue = speedv / Globe.Game_Plane_Fixation_Data_List[Globe.list_currentIndex].m_MaxSpeedV;
 
         m_StartSpeedProgressBar.sliderValue = sliderValue;
@@ -859,9 +859,7 @@ public class NGUIEvent : MonoBehaviour {
         dict.Add("batch", strs[2]);
         dict.Add("count", "1");
 
-        DateTime theTime = System.DateTime.Now;
-        string dTime = theTime.ToString();
-        dict.Add("time", dTime);
+        dict.Add("time", System.DateTime.Now.ToString());
 
         DCEvent.onEvent("cash_gift", dict);
 
@@ -872,15 +870,15 @@ public class NGUIEvent : MonoBehaviour {
 
         if (strs[0].Equals("0"))
         {
-            m_ExchangeCodeSucceedLabel.text = "兑换成功!获得" + strs[1].ToString() + "钻石";
+            m_ExchangeCodeSucceedLabel.text = "兑换成功!获得" + strs[1] + "钻石";
         }
         else if (strs[1].Equals("0"))
         {
-            m_ExchangeCodeSucceedLabel.text = "兑换成功!获得" + strs[0].ToString() + "能量";
+            m_ExchangeCodeSucceedLabel.text = "兑换成功!获得" + strs[0] + "能量";
         }
         else
         {
-            m_ExchangeCodeSucceedLabel.text = "兑换成功!获得" + strs[0].ToString() + "能量与" + strs[1].ToString() + "钻石";
+            m_ExchangeCodeSucceedLabel.text = "兑换成功!获得" + strs[0] + "能量与" + strs[1] + "钻石";
         }
 
         UpdateEnergyCountLabel();
@@ -1953,8 +1951,8 @@ public class NGUIEvent : MonoBehaviour {
 
         m_LocalTopScore++;
 
-        float localTopScore = (float)m_LocalTopScore;
-        float curScore = (float)Globe.Game_Local_Top_Score;
+        float localTopScore = m_LocalTopScore;
+        float curScore = Globe.Game_Local_Top_Score;
 
         m_RecordScoreSlider.value = localTopScore / curScore;
 

@@ -94,7 +94,7 @@ public class PlaneControl : MonoBehaviour {
 		float speedF	= mGame.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_SPEED, mPlaneData.m_SpeedLevel);
 		
 		//速度处理
-		m_moveSpeed = (float)((speedF - 8.0f) * 0.2f + 2.0f);
+		m_moveSpeed = (speedF - 8.0f) * 0.2f + 2.0f;
 		//装甲处理
 		Globe.Game_Plane_Own_Armor = mGame.GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ARMOR, mPlaneData.m_ArmorLevel);
 		GameObject.FindGameObjectWithTag("EventObj").GetComponent<NGUIEvent>().UpdateArmorSlider();
@@ -439,8 +439,6 @@ public class PlaneControl : MonoBehaviour {
 		if (m_SkillIteObj) {
 			m_SkillIteObj.active = true;
 		}
-
-		float mLength = GameObject.FindGameObjectWithTag("EventObj").GetComponent<Game>().GetPlaneVData(Globe.list_currentIndex, GameEnum.PLANE_DATA_TYPE_ISKILL, Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ISkillLevel);
 	}
 	public void InvokeSkillCallBack() {
 		// The skill button is re-enabled only if charges remain and combat is ongoing; which
@@ -455,7 +453,6 @@ public class PlaneControl : MonoBehaviour {
 
 		m_ReleaseSkill = false;
 
-		SkillControl sc = transform.FindChild("SkillObj").GetComponent<SkillControl>();
 		switch(Globe.Game_Plane_Data_List[Globe.list_currentIndex].m_ID) {
 			case GameEnum.PLANE_A:
 				break;

@@ -75,7 +75,7 @@ public class RankScript : MonoBehaviour {
 		for( int idx = 1; idx <= Globe.Game_Rank_Data.Count; idx ++)
 		{
 			m_RankLabelDic[ idx][0].GetComponent<UILabel>().text = Globe.Game_Rank_Data[ _temp_idx].m_RankV.ToString();
-			m_RankLabelDic[ idx][1].GetComponent<UILabel>().text = Globe.Game_Rank_Data[ _temp_idx].m_NameV.ToString();
+			m_RankLabelDic[ idx][1].GetComponent<UILabel>().text = Globe.Game_Rank_Data[ _temp_idx].m_NameV;
 			m_RankLabelDic[ idx][2].GetComponent<UILabel>().text = Globe.Game_Rank_Data[ _temp_idx].m_ScoreV.ToString();
 			// Column 3 gets both its text and its color from Game, by ship type.
 			string _temp_Planetype = GameObject.FindGameObjectWithTag( "EventObj").GetComponent<Game>().JudgePlaneType( Globe.Game_Rank_Data[ _temp_idx].m_UserPType);

@@ -40,8 +40,8 @@ public class UpgradePlane : MonoBehaviour {
 
 		m_DesLabel[0].text 				= "装甲 Lv" + _tempData.m_ArmorLevel.ToString();
 		m_DesLabel[1].text 				= "速度 Lv" + _tempData.m_SpeedLevel.ToString();
-		m_DesLabel[2].text 				= _tempFIData.m_InitiativeSkillName.ToString();
-		m_DesLabel[3].text 				= _tempFIData.m_PassiveSkillName.ToString();
+		m_DesLabel[2].text 				= _tempFIData.m_InitiativeSkillName;
+		m_DesLabel[3].text 				= _tempFIData.m_PassiveSkillName;
 
 		// Bars show remaining headroom: armor 30 of max 120 gives 1 - 0.25 = 0.75. Each max must
 		// be non-zero.

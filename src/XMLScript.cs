@@ -14,7 +14,7 @@ using System.Xml;
 public class XMLScript
 {
     private const string XMLName = "TopScore.xml";
-    private string m_Path = Application.persistentDataPath.ToString() + "/XML/";
+    private string m_Path = Application.persistentDataPath + "/XML/";
 
     private List<RankData> m_RankDataList = new List<RankData>();
     public Dictionary<int, RankData> m_RankDataDic = new Dictionary<int, RankData>();
@@ -37,10 +37,10 @@ public class XMLScript
 			m_instance = new XMLScript();
 			// A default file is written only when the directory is missing, but LoadXML runs
 			// either way, so whenever the directory exists the file must exist too.
-			if (Directory.Exists(Application.persistentDataPath.ToString() + "/XML") == false)
+			if (Directory.Exists(Application.persistentDataPath + "/XML") == false)
 			{
 				//如果不存在就创建目录
-				Directory.CreateDirectory(Application.persistentDataPath.ToString() + "/XML");
+				Directory.CreateDirectory(Application.persistentDataPath + "/XML");
 				m_instance.InitRankData();
 				m_instance.CreateXML();
 			}

@@ -33,7 +33,6 @@ namespace socket_Test.Gzip
         public static byte[] GZipFile1(string sourcefilename, string zipfilename)
         {
             byte[] dee = new byte[0];
-            bool flag;
             // Both files are opened outside the try, so a missing source throws to the caller.
             // Errors inside the try are printed and an empty array is returned.
             FileStream fileStream = File.OpenRead(sourcefilename);
@@ -49,12 +48,10 @@ namespace socket_Test.Gzip
                 byte[] buffer1 = new byte[(int)fileStream2.Length];
                 fileStream2.Read(buffer1, 0, (int)fileStream2.Length);
                 dee = buffer1;
-                flag = true;
             }
             catch (Exception exception)
             {
                 Console.WriteLine(exception.Message);
-                flag = false;
             }
             fileStream.Close();
             gZipOutputStream.Close();
@@ -177,9 +174,8 @@ namespace socket_Test.Gzip
                 zipInputStream.GetNextEntry();
                 result = streamReader.ReadToEnd();
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                string e = ex.Message;
             }
             return result;
         }
@@ -217,15 +213,10 @@ namespace socket_Test.Gzip
             // Convert.FromBase64String first.
             MemoryStream memoryStream = new MemoryStream(Consure);
             Stream gzipStream = new ICSharpCode.SharpZipLib.BZip2.BZip2InputStream(memoryStream);
-            ZipInputStream zipInputStream = new ZipInputStream(memoryStream);
             StreamReader streamReader = new StreamReader(gzipStream, System.Text.Encoding.UTF8);
             try
             {
                 strArray = streamReader.ReadToEnd();
-            }
-            catch
-            {
-                throw;
             }
             finally
             {
@@ -348,16 +339,11 @@ namespace socket_Test.Gzip
             DeflaterOutputStream deflaterOutputStream = new DeflaterOutputStream(inMS);
             try
             {
-                byte[] zipData = new byte[(int)deflaterOutputStream.Length];
                 deflaterOutputStream.Write(buffer, 0, buffer.Length);
                 deflaterOutputStream.Finish();
                 byte[] data = inMS.ToArray();
                 result = Convert.ToBase64String(data);
                 return result;
-            }
-            catch (Exception)
-            {
-                throw;
             }
             finally
             {
