@@ -441,10 +441,10 @@ public class Game : MonoBehaviour {
 		string data = resp.DataAsText;									//从数据库获取字符串
 		string[] strArray = data.Split('&');							//用分隔符将字符串分开，并存储在数组里
 		
-		float A_Armor = 0;
-		float B_Speed = 0;
-		float D_Skill = 0;
-		float E_Skill = 0;
+		float MaxArmor = 0;
+		float MaxSpeed = 0;
+		float MaxISkill = 0;
+		float MaxPSkill = 0;
 		
 		string ISkill = string.Empty;								//初始化飞机的主动技能
 		string PSkill = string.Empty;								//初始化飞机的被动技能
@@ -486,21 +486,21 @@ public class Game : MonoBehaviour {
 				
 				if(x<UPDList.Count-1){
 					Dictionary<string, object> TemmpUpgradeList1 = UPDList[x+1] as Dictionary<string, object>;
-					if(float.Parse(TemmpUpgradeList1["decSpeed"].ToString()) == 0 && B_Speed == 0){		//获得最高时的强化速度值
-						B_Speed = tempSpeedV;
+					if(float.Parse(TemmpUpgradeList1["decSpeed"].ToString()) == 0 && MaxSpeed == 0){		//获得最高时的强化速度值
+						MaxSpeed = tempSpeedV;
 					}
 	
-					if(float.Parse(TemmpUpgradeList1["decSkill1"].ToString()) == 0 && D_Skill == 0){		//获得最高时的主动技能值
-						D_Skill = tempSkill_1_EffectV;
+					if(float.Parse(TemmpUpgradeList1["decSkill1"].ToString()) == 0 && MaxISkill == 0){		//获得最高时的主动技能值
+						MaxISkill = tempSkill_1_EffectV;
 					}
 	
-					if(float.Parse(TemmpUpgradeList1["decSkill2"].ToString()) == 0 && E_Skill == 0){		//获得最高时的被动技能值
-						E_Skill = tempSkill_2_EffectV;
+					if(float.Parse(TemmpUpgradeList1["decSkill2"].ToString()) == 0 && MaxPSkill == 0){		//获得最高时的被动技能值
+						MaxPSkill = tempSkill_2_EffectV;
 					}
 				}
 					
-				if(x == UPDList.Count-1 && A_Armor == 0){		//获得最高时的强化装甲值
-					A_Armor = tempArmorV;
+				if(x == UPDList.Count-1 && MaxArmor == 0){		//获得最高时的强化装甲值
+					MaxArmor = tempArmorV;
 				}
 			}
 			
@@ -537,12 +537,12 @@ public class Game : MonoBehaviour {
 					break;
 			}
 
-			Globe.Game_Plane_Fixation_Data_List.Add(new PlaneFixationData(i+1,Name,Author,A_Armor,B_Speed,D_Skill,E_Skill,ISkill,PSkill));
+			Globe.Game_Plane_Fixation_Data_List.Add(new PlaneFixationData(i+1,Name,Author,MaxArmor,MaxSpeed,MaxISkill,MaxPSkill,ISkill,PSkill));
 			
-			A_Armor = 0;				//清空
-			B_Speed = 0;				//清空
-			D_Skill = 0;				//清空
-			E_Skill = 0;				//清空
+			MaxArmor = 0;				//清空
+			MaxSpeed = 0;				//清空
+			MaxISkill = 0;				//清空
+			MaxPSkill = 0;				//清空
 			
 			Globe.Game_Upgrade_Plane_Data_Dic.Add(i, tempList);
 		}
@@ -629,26 +629,26 @@ public class Game : MonoBehaviour {
 	}
 	
 	public Color GetPlaneTypeLabelColor(int _Param){
-		Color le = new Color(1,1,1);
+		Color color = new Color(1,1,1);
 		switch(_Param){
 			case GameEnum.PLANE_A:
-				le = new Color(70/255f, 140/255f, 1);
+				color = new Color(70/255f, 140/255f, 1);
 				break;
 			case GameEnum.PLANE_B:
-				le = new Color(0/255f, 190/255f, 90/255f);
+				color = new Color(0/255f, 190/255f, 90/255f);
 				break;			
 			case GameEnum.PLANE_C:
-				le = new Color(211/255f, 141/255f, 1);
+				color = new Color(211/255f, 141/255f, 1);
 				break;			
 			case GameEnum.PLANE_D:
-				le = new Color(1, 1, 1);
+				color = new Color(1, 1, 1);
 				break;			
 			case GameEnum.PLANE_E:
-				le = new Color(250/255f, 40/255f, 80/255f);
+				color = new Color(250/255f, 40/255f, 80/255f);
 				break;
 		}
 		
-		return le;
+		return color;
 	}
 	
 	private void OnLoadActionPointsDataArrived(HTTPRequest req, HTTPResponse resp) {

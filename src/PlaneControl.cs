@@ -663,22 +663,22 @@ public class PlaneControl : MonoBehaviour {
 			InvokeSkillCallBack();
 		}
 
-		GameObject[] explosion1	= GameObject.FindGameObjectsWithTag("AsteroidA");
-		GameObject[] explosion2	= GameObject.FindGameObjectsWithTag("AsteroidB");
-		GameObject[] explosion3	= GameObject.FindGameObjectsWithTag("AsteroidC");
-		GameObject[] explosion4	= GameObject.FindGameObjectsWithTag("Energy");
+		GameObject[] asteroidsA	= GameObject.FindGameObjectsWithTag("AsteroidA");
+		GameObject[] asteroidsB	= GameObject.FindGameObjectsWithTag("AsteroidB");
+		GameObject[] asteroidsC	= GameObject.FindGameObjectsWithTag("AsteroidC");
+		GameObject[] energies	= GameObject.FindGameObjectsWithTag("Energy");
 
-		for (int i = 0; i < explosion1.Length; i++) {
-			Destroy(explosion1[i]);
+		for (int i = 0; i < asteroidsA.Length; i++) {
+			Destroy(asteroidsA[i]);
 		}
-		for (int ii = 0; ii < explosion2.Length; ii++) {
-			Destroy(explosion2[ii]);
+		for (int ii = 0; ii < asteroidsB.Length; ii++) {
+			Destroy(asteroidsB[ii]);
 		}
-		for (int iii = 0; iii < explosion3.Length; iii++) {
-			Destroy(explosion3[iii]);
+		for (int iii = 0; iii < asteroidsC.Length; iii++) {
+			Destroy(asteroidsC[iii]);
 		}
-		for (int iiii = 0; iiii < explosion4.Length; iiii++) {
-			Destroy(explosion4[iiii]);
+		for (int iiii = 0; iiii < energies.Length; iiii++) {
+			Destroy(energies[iiii]);
 		}
 		
 		transform.position = m_PlanePos;

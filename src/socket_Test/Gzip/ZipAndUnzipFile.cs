@@ -32,7 +32,7 @@ namespace socket_Test.Gzip
         /// <returns></returns>
         public static byte[] GZipFile1(string sourcefilename, string zipfilename)
         {
-            byte[] dee = new byte[0];
+            byte[] zipBytes = new byte[0];
             // Both files are opened outside the try, so a missing source throws to the caller.
             // Errors inside the try are printed and an empty array is returned.
             FileStream fileStream = File.OpenRead(sourcefilename);
@@ -47,7 +47,7 @@ namespace socket_Test.Gzip
                 fileStream2.Position = 0;
                 byte[] buffer1 = new byte[(int)fileStream2.Length];
                 fileStream2.Read(buffer1, 0, (int)fileStream2.Length);
-                dee = buffer1;
+                zipBytes = buffer1;
             }
             catch (Exception exception)
             {
@@ -55,7 +55,7 @@ namespace socket_Test.Gzip
             }
             fileStream.Close();
             gZipOutputStream.Close();
-            return dee;
+            return zipBytes;
         }
 
         /// <summary>
@@ -187,16 +187,16 @@ namespace socket_Test.Gzip
         {
             byte[] buffer = System.Text.Encoding.UTF8.GetBytes(param);
             MemoryStream memoryStream = new MemoryStream();
-            Stream test = new ICSharpCode.SharpZipLib.BZip2.BZip2OutputStream(memoryStream);
+            Stream bzip2OutputStream = new ICSharpCode.SharpZipLib.BZip2.BZip2OutputStream(memoryStream);
             try
             {
-                test.Write(buffer, 0, buffer.Length);
+                bzip2OutputStream.Write(buffer, 0, buffer.Length);
             }
             finally
             {
                 // Closing the BZip2 stream flushes its last block. ToArray below still works on
                 // the closed MemoryStream.
-                test.Close();
+                bzip2OutputStream.Close();
                 memoryStream.Close();
             }
             return Convert.ToBase64String(memoryStream.ToArray());
@@ -205,25 +205,25 @@ namespace socket_Test.Gzip
         /// <summary>  
         /// Bzip2解压缩  
         /// </summary>
-        /// <param name="Consure"></param>
-        public static string DeCompress(byte[] Consure)
+        /// <param name="data"></param>
+        public static string DeCompress(byte[] data)
         {
-            string strArray = string.Empty;
+            string result = string.Empty;
             // Takes raw BZip2 bytes, not Base64, so a string from Compress must go through
             // Convert.FromBase64String first.
-            MemoryStream memoryStream = new MemoryStream(Consure);
-            Stream gzipStream = new ICSharpCode.SharpZipLib.BZip2.BZip2InputStream(memoryStream);
-            StreamReader streamReader = new StreamReader(gzipStream, System.Text.Encoding.UTF8);
+            MemoryStream memoryStream = new MemoryStream(data);
+            Stream bzip2InputStream = new ICSharpCode.SharpZipLib.BZip2.BZip2InputStream(memoryStream);
+            StreamReader streamReader = new StreamReader(bzip2InputStream, System.Text.Encoding.UTF8);
             try
             {
-                strArray = streamReader.ReadToEnd();
+                result = streamReader.ReadToEnd();
             }
             finally
             {
-                gzipStream.Close();
+                bzip2InputStream.Close();
                 memoryStream.Close();
             }
-            return strArray;
+            return result;
         }
 
         /// <summary>
