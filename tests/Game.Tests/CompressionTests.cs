@@ -4,7 +4,7 @@ using ICSharpCode.SharpZipLib.Zip.Compression.Streams;
 using socket_Test.Gzip;
 using Xunit;
 
-// J22: the compression helpers give back what they were given.
+// The compression helpers give back what they were given.
 public class CompressionTests
 {
     const string Text = "{\"intLevel\":1,\"name\":\"希望号\"}&second part";

@@ -5,7 +5,7 @@ using System.Text.RegularExpressions;
 using System.Threading;
 using Xunit;
 
-// J8-J13, J15, J19: the flight in PlayScene, started from StartScene by a player past the guide
+// The flight in PlayScene, started from StartScene by a player past the guide
 // (the second start with the same id). Planes beyond the first are unlocked with diamonds from the
 // server's data; a test that needs other data writes a copy of data.json under its temp dir.
 public class FlightTests

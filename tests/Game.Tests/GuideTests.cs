@@ -1,6 +1,6 @@
 using Xunit;
 
-// J20: the novice guide of a new player, from StartScene's welcome through the flight tutorial and
+// The novice guide of a new player, from StartScene's welcome through the flight tutorial and
 // the upgrade tutorial to the closing words.
 public class GuideTests
 {

@@ -4,7 +4,7 @@ using System.Net.Http;
 using System.Collections.Generic;
 using Xunit;
 
-// J3-J7, J14, J16-J18 with J21 and J23 in use: StartScene's panels and UpgradeScene, as a returning player.
+// StartScene's panels and UpgradeScene, as a returning player, with the top score file and DataEye in use.
 public class MenuTests
 {
     // changeData as the game posts it (RequestActionPointsServer, InputSubmitScore).
@@ -27,7 +27,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_ChoosingAPlaneShowsItsValuesSkillsAndUnlockPrices()
+    public void ChoosingAPlaneShowsItsValuesSkillsAndUnlockPrices()
     {
         using Server server = new Server();
         using Player player = Player.Returning(server, "j3-player");
@@ -60,7 +60,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_UnlockingAPlaneLowersTheBalanceAndIsSaved_ShortOfFundsIsRefused()
+    public void UnlockingAPlaneLowersTheBalanceAndIsSaved_ShortOfFundsIsRefused()
     {
         using Server server = new Server(d => { d["startDiamonds"] = 700; d["startEnergy"] = 1500; });
         using Player player = Player.Returning(server, "j4-player");
@@ -91,7 +91,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_PointsComeBackWithTimeEvenAwayAndTwoCanBeBought()
+    public void PointsComeBackWithTimeEvenAwayAndTwoCanBeBought()
     {
         using Server server = new Server();
         // Five points saved 49 min 42 s ago: four are back, the last in about 18 s; at 10 the countdown stops.
@@ -114,7 +114,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_StartingAFlightSpendsAPointSavesItAndLoadsPlayScene()
+    public void StartingAFlightSpendsAPointSavesItAndLoadsPlayScene()
     {
         using Server server = new Server();
         using Player player = Player.Returning(server, "j6-player");
@@ -142,7 +142,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_UpgradesAreSavedAndWhatIsNotSavedIsUndoneOnTheWayBack()
+    public void UpgradesAreSavedAndWhatIsNotSavedIsUndoneOnTheWayBack()
     {
         using Server server = new Server();
         using Player player = Player.Returning(server, "j7-player");
@@ -205,7 +205,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J14_TheRankingListsEveryPostedScoreBestFirstAndRefreshes()
+    public void TheRankingListsEveryPostedScoreBestFirstAndRefreshes()
     {
         using Server server = new Server();
         ChangeData(server, "j14-alice", "highscore*username*usertype", "120*Alice*2");
@@ -233,7 +233,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J16_J21_SettingsAreSavedToTopScoreXmlAndReadBackOnTheNextStart()
+    public void SettingsAreSavedToTopScoreXmlAndReadBackOnTheNextStart()
     {
         using Server server = new Server();
         using Player player = Player.Returning(server, "j16-player");
@@ -250,7 +250,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J17_TheStoreGrantsDiamondsOnlyWhenTheBillingSaysPaid()
+    public void TheStoreGrantsDiamondsOnlyWhenTheBillingSaysPaid()
     {
         using Server server = new Server();
         using Player player = Player.Returning(server, "j17-player");
@@ -278,7 +278,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J18_ExchangeCodesAreCheckedThenGrantedOnce()
+    public void ExchangeCodesAreCheckedThenGrantedOnce()
     {
         using Server server = new Server();
         using Player player = Player.Returning(server, "j18-player");

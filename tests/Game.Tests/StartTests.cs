@@ -1,7 +1,7 @@
 using System.IO;
 using Xunit;
 
-// J1 and J2: the intro, sign-in and the first load of StartScene.
+// The intro, sign-in and the first load of StartScene.
 public class StartTests
 {
     [Fact]

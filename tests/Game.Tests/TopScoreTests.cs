@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using Xunit;
 
-// J21: the local top score file. XMLScript is a process-wide singleton, so this is its one test.
+// The local top score file. XMLScript is a process-wide singleton, so this is its one test.
 public class TopScoreTests
 {
     [Fact]
