@@ -801,9 +801,9 @@ public class NGUIEvent : MonoBehaviour {
             return;
         }
 
-        byte[] len = System.Text.Encoding.Default.GetBytes(chars);
+        byte[] codeBytes = System.Text.Encoding.Default.GetBytes(chars);
 
-        if (len.Length != 8)
+        if (codeBytes.Length != 8)
         {
             m_ExchangeCodeHintLabel.text = "兑换码格式错误!请重新输入";
             return;
